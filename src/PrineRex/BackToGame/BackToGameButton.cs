@@ -1,0 +1,11 @@
+using PrineRex.Strange;
+
+namespace PrineRex.BackToGame
+{
+    /// <summary>
+    /// Button that takes the player back to gameplay.
+    /// </summary>
+    public class BackToGameButton : TapButton
+    {
+    }
+}

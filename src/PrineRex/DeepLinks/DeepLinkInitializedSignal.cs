@@ -1,0 +1,11 @@
+using PrineRex.Strange;
+
+namespace PrineRex.DeepLinks
+{
+    /// <summary>
+    /// Carries a string.
+    /// </summary>
+    public class DeepLinkInitializedSignal : TapSignal<string>
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using PrineRex.Strange;
+
+namespace PrineRex.Skins
+{
+    /// <summary>
+    /// Arguments are the category index and the skin ID.
+    /// </summary>
+    public class SkinUnlockedSignal : TapSignal<int, string>
+    {
+
+    }
+}

@@ -1,0 +1,18 @@
+using PrineRex.Config;
+using UnityEngine;
+
+namespace PrineRex.UI
+{
+    /// <summary>
+    /// Palette asset read by UIColor subclasses; every colour defaults to white.
+    /// </summary>
+    [CreateAssetMenu(fileName = "UIColorConfig", menuName = "PrineRex/UIColorConfig")]
+    public class UIColorConfig : AbstractConfig
+    {
+        public Color normalColor = Color.white;
+        public Color accentColor = Color.white;
+        public Color cta1Color = Color.white;
+        public Color cta2Color = Color.white;
+        public Color currency = Color.white;
+    }
+}
