@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using PrineRex.LevelPacks;
-using PrineRex.LevelSelect;
 using PrineRex.Utils.Extensions;
 using PrineRex.Utils.Math;
 using UnityEngine;

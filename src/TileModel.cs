@@ -46,6 +46,11 @@ public class TileModel
         ApplyRotation();
     }
 
+    public bool HasConnection(Point2D connection)
+    {
+        return HasConnection(connection, false);
+    }
+
     public virtual bool HasConnection(Point2D connection, bool rotated)
     {
         foreach (var layer in rotated ? rotatedConnectionLayers : connectionLayers)

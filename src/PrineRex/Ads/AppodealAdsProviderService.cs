@@ -1,7 +1,6 @@
 using System.Collections;
 using AppodealAds.Unity.Api;
 using JetBrains.Annotations;
-using PrineRex.Attributes;
 using PrineRex.Utils.Behaviours;
 using PrineRex.Utils.Extensions;
 using UnityEngine;
@@ -65,7 +64,7 @@ namespace PrineRex.Ads
                     // Cleared before dispatch, so a close that is flagged while listeners run is
                     // kept for the next frame rather than wiped.
                     shouldFireCallback = false;
-                    OnAdComplete.Dispatch(new AdResultData(lastUsedPlacement, adFinished ? AdResult.FINISHED : AdResult.BROKEN, ProviderID));
+                    OnAdComplete.Dispatch(new AdResultData(lastUsedPlacement, adFinished ? AdResult.Finished : AdResult.Failed, ProviderID));
                     adFinished = false;
                 }
                 yield return new WaitForEndOfFrame();
@@ -128,7 +127,7 @@ namespace PrineRex.Ads
         public void onInterstitialClosed()
         {
             Debug.Log("[AppodealAdsProviderService] onInterstitialClosed");
-            // An interstitial close is always reported as FINISHED.
+            // An interstitial close is always reported as Finished.
             shouldFireCallback = true;
             adFinished = true;
         }

@@ -29,11 +29,12 @@ namespace PrineRex.Analytics
 			
 			BindSignalToCommand<GameplayLoadedSignal, GameStartAnalyticsCommand>();
 			BindSignalToCommand<GameplayWonSignal, GameEndAnalyticsCommand>();
-			// All four window commands listen to the same signal; each one filters by window type,
+			// All five window commands listen to the same signal; each one filters by window type,
 			// so every one of them runs on every window shown.
 			BindSignalToCommand<WindowShownSignal, NoAdsWindowShowAnalyticsCommand>();
 			BindSignalToCommand<WindowShownSignal, NoCurrencyWindowShowAnalyticsCommand>();
 			BindSignalToCommand<WindowShownSignal, RaterWindowShowAnalyticsCommand>();
+			BindSignalToCommand<WindowShownSignal, SpinWindowShowAnalyticsCommand>();
 			BindSignalToCommand<PurchaseInitiatedSignal, PurchaseInitiatedAnalyticsCommand>();
 			BindSignalToCommand<PurchaseCompleteSignal, PurchaseCompleteAnalyticsCommand>();
 			BindSignalToCommand<WindowShownSignal, SettingsWindowAnalyticsCommand>();

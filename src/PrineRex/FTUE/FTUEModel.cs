@@ -48,7 +48,7 @@ namespace PrineRex.FTUE
             if (levelPacksModel.CurrentPack() > 0)
                 return false;
 
-            if (levelPacksModel.CurrentLevel() < NumFTUELevels)
+            if (levelPacksModel.CurrentLevel().second < NumFTUELevels)
                 return true;
 
             return false;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using JetBrains.Annotations;
-using PrineRex.Models;
 using PrineRex.Utils.Structures;
 
 namespace PrineRex.IAP

@@ -21,7 +21,7 @@ namespace PrineRex.IAP
         public override void Execute()
         {
             // Failed or cancelled purchases grant nothing and play no sound.
-            if (purchaseResult.status != PurchaseResultStatus.Success)
+            if (purchaseResult.status != PurchaseStatus.Success)
                 return;
 
             // Called for every successful product. The economy decides whether the ID is a

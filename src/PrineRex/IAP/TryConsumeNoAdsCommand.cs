@@ -20,7 +20,7 @@ namespace PrineRex.IAP
 
         public override void Execute()
         {
-            if (result.status != PurchaseResultStatus.Success)
+            if (result.status != PurchaseStatus.Success)
                 return;
 
             // Two separate checks, so an ID matching both entries goes through both branches.

@@ -43,7 +43,7 @@ namespace PrineRex.LevelPackEconomy
 			// grants the reward.
 			if (resultData.placement == AdPlacement.DoubleGift)
 			{
-				if (resultData.result == AdResult.Succeeded)
+				if (resultData.result == AdResult.Finished)
 					claimLevelPackReward.Dispatch();
 
 				continueGameplay.Dispatch();

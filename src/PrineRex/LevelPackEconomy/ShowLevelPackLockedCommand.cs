@@ -1,5 +1,4 @@
 using PrineRex.LevelPacks;
-using PrineRex.Models;
 using PrineRex.Strange;
 using PrineRex.Windows;
 

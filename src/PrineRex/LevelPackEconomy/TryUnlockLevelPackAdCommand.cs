@@ -2,7 +2,6 @@ using PrineRex.Ads;
 using PrineRex.Analytics;
 using PrineRex.LevelPacks;
 using PrineRex.Gameplay;
-using PrineRex.Models;
 using PrineRex.Strange;
 using PrineRex.Utils.Structures;
 using PrineRex.Windows;

@@ -3,7 +3,6 @@ using PrineRex.Economy;
 using PrineRex.Gameplay;
 using PrineRex.LevelPacks;
 using PrineRex.Marketplace;
-using PrineRex.Models;
 using PrineRex.Strange;
 using PrineRex.Tab;
 using PrineRex.Utils.Extensions;

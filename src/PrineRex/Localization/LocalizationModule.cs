@@ -1,4 +1,3 @@
-using PrineRex.FileManagement;
 using PrineRex.Strange;
 using UnityEngine;
 

@@ -1,8 +1,5 @@
 using PrineRex.Ads;
 using PrineRex.Strange;
-using PrineRex.Let;
-using  PrineRex.Social;
-using  PrineRex.Achievement;
 
 using DG.Tweening;
 using PrineRex.Audio;
@@ -48,7 +45,7 @@ namespace PrineRex.Spin
         {
             if (resultData.placement == AdPlacement.DoubleSpin)
             {
-                if (resultData.result == AdResult.Success)
+                if (resultData.result == AdResult.Finished)
                 {
                     spinModel.DoublePrize();
                 }

@@ -30,6 +30,15 @@ namespace PrineRex.Windows {
     [Conditional("overrideFadeColor")]
     public Color fadeColor = Color.black;
 
+    internal WindowModel windowModel;
+
+    /// <summary>
+    /// Puts the window on top of the open ones after delay seconds. WindowFactory sets the model.
+    /// </summary>
+    public void Show(float delay = 0f) {
+      windowModel.Show(this, delay);
+    }
+
     /// <summary>
     /// OnShow runs as soon as the animation starts, not when it ends.
     /// </summary>

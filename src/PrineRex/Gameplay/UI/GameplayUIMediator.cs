@@ -1,4 +1,3 @@
-using System;
 using PrineRex.Strange;
 using PrineRex.Tab;
 using PrineRex.Utils.Structures;

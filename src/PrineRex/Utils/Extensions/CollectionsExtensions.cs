@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using PrineRex.Algo.DeepClone;
 
 namespace PrineRex.Utils.Extensions
 {

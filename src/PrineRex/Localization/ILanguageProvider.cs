@@ -1,0 +1,7 @@
+namespace PrineRex.Localization
+{
+	public interface ILanguageProvider
+	{
+		Language GetCurrentLanguage();
+	}
+}

@@ -1,0 +1,8 @@
+namespace PrineRex.Rater
+{
+    public interface IRaterService
+    {
+        void ShowRater();
+        void RateClicked();
+    }
+}

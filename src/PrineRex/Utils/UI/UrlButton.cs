@@ -1,0 +1,30 @@
+using PrineRex.Strange;
+using UnityEngine;
+
+namespace PrineRex.Utils.UI
+{
+    /// <summary>
+    /// A button that opens its URL when clicked.
+    /// </summary>
+    public class UrlButton : TapButton
+    {
+        [SerializeField]
+        private string url;
+
+        public string Url
+        {
+            get { return url; }
+        }
+
+        protected override void Awake()
+        {
+            base.Awake();
+            OnClick += Open;
+        }
+
+        private void Open()
+        {
+            Application.OpenURL(url);
+        }
+    }
+}

@@ -1,0 +1,71 @@
+// Stand-in for the UTNotifications plugin (Manager, ReceivedNotification, Settings, and the SampleUtils of its
+// sample scripts): scheduled local notifications are kept in memory and printed when scheduled or cancelled;
+// nothing is ever delivered or clicked.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace UTNotifications
+{
+    public class ReceivedNotification
+    {
+        public int id;
+    }
+
+    public class Manager
+    {
+        public delegate void OnNotificationClickedHandler(ReceivedNotification notification);
+
+        static Manager instance;
+        public static Manager Instance => instance ??= new Manager();
+
+        public event OnNotificationClickedHandler OnNotificationClicked;
+        public event Action OnInitialized;
+
+        public bool Initialized { get; private set; }
+
+        /// <summary>What is scheduled, by id (a new schedule under the same id replaces the old one).</summary>
+        public readonly SortedDictionary<int, (DateTime time, string title, string text)> Scheduled = new();
+
+        public bool Initialize(bool willHandleReceivedNotifications, int startId = 0, bool incrementalId = false)
+        {
+            Initialized = true;
+            Debug.Log("[notifications] initialized");
+            OnInitialized?.Invoke();
+            return true;
+        }
+
+        public void ScheduleNotification(DateTime triggerDateTime, string title, string text, int id)
+        {
+            Scheduled[id] = (triggerDateTime, title, text);
+            Debug.Log($"[notifications] scheduled #{id} at {triggerDateTime:yyyy-MM-dd HH:mm} '{title}' '{text}'");
+        }
+
+        public void HideAllNotifications() { }
+
+        public void CancelAllNotifications()
+        {
+            Debug.Log($"[notifications] cancelled all ({Scheduled.Count})");
+            Scheduled.Clear();
+        }
+    }
+
+    public class Settings
+    {
+        public static Settings Instance { get; } = new Settings();
+        public bool PushNotificationsEnabledFirebase;
+        public bool PushNotificationsEnabledAmazon;
+    }
+
+    public static class SampleUtils
+    {
+        /// <summary>A name made of the object's path from its root, e.g. "Canvas/Panel/Title".</summary>
+        public static string UniqueName(Transform transform)
+        {
+            var name = transform.name;
+            for (var t = transform.parent; t != null; t = t.parent)
+                name = t.name + "/" + name;
+            return name;
+        }
+    }
+}
