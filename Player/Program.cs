@@ -5,11 +5,16 @@ using UnityEngine;
 
 public static class Program
 {
-    public static int Main(string[] args)
+    public static void RegisterScenes()
     {
         EngineHost.RegisterScene("Main", "Scenes/Main");
         EngineHost.RegisterScene("Gameplay", "Scenes/Gameplay");
         EngineHost.RegisterScene("LevelEditor", "Scenes/LevelEditor");
+    }
+
+    public static int Main(string[] args)
+    {
+        RegisterScenes();
         string scene = args.Length > 0 ? args[0] : "Main";
         try { EngineHost.Boot(scene); }
         catch (Exception e) when (e is InvalidOperationException || e is IOException)
