@@ -10,6 +10,7 @@ public static class Program
         EngineHost.RegisterScene("Main", "Scenes/Main");
         EngineHost.RegisterScene("Gameplay", "Scenes/Gameplay");
         EngineHost.RegisterScene("LevelEditor", "Scenes/LevelEditor");
+        EngineHost.RegisterScene("NotificationsSample", "Scenes/NotificationsSample");
     }
 
     public static int Main(string[] args)

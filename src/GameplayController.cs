@@ -1,12 +1,10 @@
 using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
-using GameCreationTools;
 using PrineRex.Api;
 using PrineRex.Gameplay;
 using PrineRex.LevelPacks;
 using PrineRex.Utils.AnimationSequencer;
-using PrineRex.Utils.Animations;
 using PrineRex.Utils.Behaviours;
 using PrineRex.Utils.Math;
 using UnityEngine;
@@ -60,7 +58,7 @@ public class GameplayController : Singleton<GameplayController>
 
             Initialize(new GameplayModel(levelModel));
         }
-	    else
+	    else if (!HandleEditorLevel())
 	    {
             // Subscribe before GenerateLevel in case the generator completes synchronously and
             // raises the event during the call.

@@ -126,6 +126,7 @@ public class LevelEditorController : ProtectedSingleton<LevelEditorController>
             Debug.LogError("No level specified.");
         }
 
+        DontDestroyOnLoad(gameObject);
         SceneManager.LoadScene("Gameplay");
     }
 
@@ -227,5 +228,6 @@ public class LevelEditorController : ProtectedSingleton<LevelEditorController>
 	private void OnDestroy()
 	{
 		LevelGeneratorWrapper.LevelGenerationComplete -= OnLevelGenerated;
+		initialized = false;
 	}
 }

@@ -1,5 +1,10 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 
 /// <summary>Starts a scene the way Player/Program does and captures what the program prints.</summary>
@@ -15,8 +20,41 @@ static class TestBoot
         Output = new StringWriter();
         Console.SetOut(Output);
         EngineHost.Reset();
+        FreshStatics();
         Program.RegisterScenes();
         EngineHost.Boot(scene);
+    }
+
+    /// <summary>The program's static fields as a new process has them, taken when the test assembly loads.</summary>
+    static readonly List<(FieldInfo field, object value)> initialStatics = Snapshot();
+
+    [ModuleInitializer]
+    internal static void TakeSnapshot() => _ = initialStatics.Count;
+
+    static List<(FieldInfo, object)> Snapshot()
+    {
+        var assemblies = new[] { typeof(GameplayModel), typeof(PrineRex.Api.TApi), typeof(strange.extensions.context.impl.ContextView), typeof(DG.Tweening.DOTween), typeof(UTNotifications.Manager) }.Select(t => t.Assembly);
+        var types = assemblies.SelectMany(a => a.GetTypes()).Where(t => !t.ContainsGenericParameters).ToList();
+        for (int i = 0, n = types.Count; i < n; i++)
+            for (Type b = types[i].BaseType; b != null; b = b.BaseType)
+                if (b.IsConstructedGenericType && !b.ContainsGenericParameters && !types.Contains(b)) types.Add(b);
+        return types.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            .Where(f => !f.IsLiteral).Select(f => (f, Copy(f.GetValue(null)))).ToList();
+    }
+
+    static object Copy(object value) => value is IList list && !list.IsFixedSize ? Activator.CreateInstance(value.GetType(), list) : value;
+
+    /// <summary>
+    /// Static state of the program's assemblies as a new process has it (the engine clears its own
+    /// in Reset): fields back to their first values, static lists that cannot be replaced emptied.
+    /// </summary>
+    static void FreshStatics()
+    {
+        foreach (var (field, value) in initialStatics)
+        {
+            if (!field.IsInitOnly) field.SetValue(null, Copy(value));
+            else if (field.GetValue(null) is IList list && !list.IsFixedSize) list.Clear();
+        }
     }
 
     /// <summary>Runs input commands as a player types them; returns what they printed.</summary>

@@ -1,6 +1,7 @@
 // Stand-in for the UTNotifications plugin (Manager, ReceivedNotification, Settings, and the SampleUtils of its
 // sample scripts): scheduled local notifications are kept in memory and printed when scheduled or cancelled;
-// nothing is ever delivered or clicked.
+// nothing is ever delivered or clicked. As in the plugin, the Manager is a component on its own object kept across
+// scenes ("UTNotificationsManager"), made on first use, so a fresh engine has a fresh, uninitialized manager.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -12,12 +13,24 @@ namespace UTNotifications
         public int id;
     }
 
-    public class Manager
+    public class Manager : MonoBehaviour
     {
         public delegate void OnNotificationClickedHandler(ReceivedNotification notification);
 
         static Manager instance;
-        public static Manager Instance => instance ??= new Manager();
+
+        public static Manager Instance
+        {
+            get
+            {
+                if (instance == null)
+                {
+                    instance = new GameObject("UTNotificationsManager").AddComponent<Manager>();
+                    DontDestroyOnLoad(instance.gameObject);
+                }
+                return instance;
+            }
+        }
 
         public event OnNotificationClickedHandler OnNotificationClicked;
         public event Action OnInitialized;

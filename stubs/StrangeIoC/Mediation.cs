@@ -36,9 +36,12 @@ namespace strange.extensions.mediation.impl
         public bool registeredWithContext { get; set; }
         public virtual bool autoRegisterWithContext { get; set; } = true;
 
+        /// <summary>In Awake a view registers only under a ContextView; otherwise it waits for Start, as StrangeIoC does.</summary>
         protected virtual void Awake()
         {
-            if (autoRegisterWithContext && !registeredWithContext) Context.Register(this);
+            if (!autoRegisterWithContext || registeredWithContext) return;
+            for (Transform t = transform; t != null; t = t.parent)
+                if (t.GetComponent<ContextView>() != null) { Context.Register(this); return; }
         }
 
         protected virtual void Start()

@@ -76,7 +76,18 @@ namespace PrineRex.LevelBaker
             Debug.Log("[LevelBaker] Bake complete.");
         }
 
-        void OnSeedFound(int parametersID, int seed, int starCount) { }
+        void OnSeedFound(int parametersID, int seed, int starCount)
+        {
+            if (levelPackData == null || levelID > targetMaxID)
+                return;
+            BakedLevelConfig level = ScriptableObject.CreateInstance<BakedLevelConfig>();
+            level.seed = seed;
+            level.parametersID = parametersID;
+            level.stars = starCount;
+            levelPackData.SetLevel(levelID, level);
+            Debug.Log("[LevelBaker] Pack " + levelPackID + " level " + levelID + ": seed " + seed + ", parameters " + parametersID + ", stars " + starCount);
+            BakeIncremently();
+        }
 
         void OnDestroy()
         {

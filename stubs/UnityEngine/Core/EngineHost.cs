@@ -56,6 +56,7 @@ namespace UnityEngine
         public static void Reset()
         {
             Engine.Clear();
+            Random.InitState(0x5EED);
             Input.Clear();
             SceneManager.Clear();
             AssetLoader.Clear();

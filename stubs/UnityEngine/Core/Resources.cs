@@ -202,6 +202,13 @@ namespace UnityEngine
         static List<Assembly> Assemblies()
         {
             var seen = AppDomain.CurrentDomain.GetAssemblies().ToList();
+            // As a built player does, the game's assemblies beside the program count too, even those the start does not reference.
+            foreach (string file in Directory.GetFiles(AppContext.BaseDirectory, "*.dll"))
+            {
+                string n = Path.GetFileNameWithoutExtension(file);
+                if (n.StartsWith("System") || n.StartsWith("Microsoft") || n.StartsWith("xunit") || seen.Any(a => a.GetName().Name == n)) continue;
+                try { seen.Add(Assembly.LoadFrom(file)); } catch (Exception) { }
+            }
             for (int i = 0; i < seen.Count; i++)
                 foreach (var r in seen[i].GetReferencedAssemblies())
                 {

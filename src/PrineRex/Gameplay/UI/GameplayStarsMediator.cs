@@ -32,6 +32,7 @@ namespace PrineRex.Gameplay.UI
         public override void OnRemove()
         {
             starsChanged.RemoveListener(OnStarsChanged);
+            gameplayLoaded.RemoveListener(OnGameplayLoaded);
         }
 
         /// <summary>
