@@ -86,7 +86,7 @@ namespace UnityEngine
                     case "show": Show(rest); break;
                     case "call": CallMethod(rest); break;
                     case "quit": Application.Quit(); CheckQuit(); break;
-                    default: Console.WriteLine($"error: unknown command '{cmd}' (click, type, key, wait, show, call, quit)"); break;
+                    default: if (!EditorInput.Execute(cmd, rest)) Console.WriteLine($"error: unknown command '{cmd}' (click, type, key, wait, show, call, quit)"); break;
                 }
             }
             catch (CommandError e) { Console.WriteLine("error: " + e.Message); }
@@ -197,7 +197,7 @@ namespace UnityEngine
             Frames(FramesAfterCommand);
         }
 
-        // ---- call: a public parameterless method of a component, as the inspector's buttons do ----
+        // ---- call: a public method of a component (parameters all optional), as the inspector's buttons do ----
         static void CallMethod(string rest)
         {
             int sp = rest.LastIndexOf(' ');
@@ -206,9 +206,9 @@ namespace UnityEngine
             var go = Find(path) ?? throw new CommandError($"no object at '{path}'");
             foreach (var c in go.m_Components.ToArray())
             {
-                var m = c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public, null, Type.EmptyTypes, null);
+                var m = c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public).FirstOrDefault(x => x.Name == method && x.GetParameters().All(p => p.IsOptional));
                 if (m == null) continue;
-                var result = Engine.Invoke(c, m, null);
+                var result = Engine.Invoke(c, m, m.GetParameters().Select(p => p.DefaultValue).ToArray());
                 if (m.ReturnType == typeof(System.Collections.IEnumerator) && c is MonoBehaviour mb && result != null)
                     mb.StartCoroutine((System.Collections.IEnumerator)result);
                 Frames(FramesAfterCommand);
