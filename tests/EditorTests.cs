@@ -10,65 +10,37 @@ using static TestLevels;
 
 public class EditorTests : IDisposable
 {
-    static void Boot()
-    {
-        TApi.currentLevel = new PrineRex.Utils.Structures.Tuple<int, int>(-1, -1);
-        TestBoot.Boot("LevelEditor");
-    }
+    const string Grid = "EditorLevelView(Clone)/";
 
     /// <summary>Quits, so the editor's OnDestroy drops its static hooks before the next test.</summary>
-    public void Dispose()
-    {
-        TestBoot.Run("quit");
-        LevelEditorController.valuePressed = LevelEditorController.ctrlPressed = false;
-        TApi.currentLevel = new PrineRex.Utils.Structures.Tuple<int, int>(-1, -1);
-    }
+    public void Dispose() => TestBoot.Run("quit");
 
     static LevelEditorController Editor => UnityEngine.Object.FindObjectOfType<LevelEditorController>();
-    static EditorTile Tile(int id) => EngineHost.Find("EditorLevelView(Clone)/" + id).GetComponent<EditorTile>();
-
-    /// <summary>A click on a tile with a number key (value) or Ctrl held, as the editor's Update records them.</summary>
-    static string Click(int id, int value = 0, bool ctrl = false)
-    {
-        LevelEditorController.value = value;
-        LevelEditorController.valuePressed = value > 0;
-        LevelEditorController.ctrlPressed = ctrl;
-        var output = TestBoot.Run("click EditorLevelView(Clone)/" + id);
-        LevelEditorController.valuePressed = LevelEditorController.ctrlPressed = false;
-        return output;
-    }
-
-    static string Describe(EditorTile t) => $"{t.type} p{t.parameter} l{t.localRotation} r{t.rotation}";
-
-    /// <summary>Source at (0,0) turned one step off its destination at (0,1) in rotation mode.</summary>
-    static void EditSourceAndDestination()
-    {
-        Click(0, value: 1);
-        Click(1);
-        Click(1);
-        TestBoot.Run("key LeftAlt");
-        Click(0, ctrl: true);
-        TestBoot.Run("key LeftAlt");
-    }
+    static EditorTile Tile(int id) => EngineHost.Find(Grid + id).GetComponent<EditorTile>();
+    static string Describe(EditorTile t) => $"{t.type} p{t.parameter} l{t.localRotation} r{t.rotation}{(t.linked ? " linked" : "")}";
+    static float Angle(int id) => EngineHost.Find(Grid + id + "/Root").transform.localEulerAngles.z;
 
     [Fact]
     public void EditingSetsTypesValuesAndRotationsAndClearEmptiesTheGrid()
     {
-        Boot();
-        Click(0, value: 3);
-        Assert.Equal("Source p3 l0 r0", Describe(Tile(0)));
-        Assert.Equal("Source1010", Tile(0).mainSpriteRenderer.sprite.name);
+        TestBoot.Boot("LevelEditor");
+        TestBoot.Run($"hold 3 click {Grid}0", $"rclick {Grid}1", $"mclick {Grid}0");
+        Assert.Equal("Empty p3 l0 r0", Describe(Tile(0)));
+        Assert.Equal("Star p0 l0 r0", Describe(Tile(1)));
+        TestBoot.Run($"hold 4 click {Grid}0");
+        Assert.Equal("Source p4 l0 r0", Describe(Tile(0)));
+        Assert.Equal("Source1110", Tile(0).mainSpriteRenderer.sprite.name);
 
-        Click(2); Click(2); Click(2);
-        Click(2, ctrl: true);
-        Assert.Equal("Corner p0 l1 r0", Describe(Tile(2)));
-        Assert.Equal(270f, EngineHost.Find("EditorLevelView(Clone)/2/Root").transform.localEulerAngles.z, 1);
+        TestBoot.Run($"click {Grid}2", $"click {Grid}2", $"click {Grid}2", $"hold LeftControl click {Grid}2", $"hold LeftControl mclick {Grid}2");
+        Assert.Equal("Corner p0 l1 r0 linked", Describe(Tile(2)));
+        Assert.Equal(270f, Angle(2), 1);
 
-        TestBoot.Run("key LeftAlt");
+        TestBoot.Run("key LeftAlt", $"hold LeftControl click {Grid}2");
         Assert.True(Editor.RotationMode);
-        Click(2, ctrl: true);
-        Assert.Equal("Corner p0 l1 r1", Describe(Tile(2)));
-        Assert.Equal(180f, EngineHost.Find("EditorLevelView(Clone)/2/Root").transform.localEulerAngles.z, 1);
+        Assert.Equal("Corner p0 l1 r1 linked", Describe(Tile(2)));
+        Assert.Equal(180f, Angle(2), 1);
+        TestBoot.Run("key LeftAlt");
+        Assert.Equal(270f, Angle(2), 1);
 
         TestBoot.Run("call LevelEditor Clear");
         Assert.All(Enumerable.Range(0, 24), id => Assert.Equal(TileType.Empty, Tile(id).type));
@@ -77,7 +49,7 @@ public class EditorTests : IDisposable
     [Fact]
     public void GenerateLevelFillsTheGridWithTheGeneratedLevel()
     {
-        Boot();
+        TestBoot.Boot("LevelEditor");
         var o = TestBoot.Run("call LevelEditor GenerateLevel", "wait 1"); Assert.True(o.Contains("Level number:"), o);
         var level = Editor.currentLoadedLevel;
         Assert.Contains(level.serializedTiles, t => t.tileType == TileType.Source);
@@ -89,15 +61,12 @@ public class EditorTests : IDisposable
     [Fact]
     public void SaveNamesAndKeepsTheLevelAndLoadPutsItBack()
     {
-        Boot();
-        Click(7, value: 2);
-        Click(7, ctrl: true);
-        Editor.Save();
+        TestBoot.Boot("LevelEditor");
+        TestBoot.Run($"hold 2 click {Grid}7", $"hold LeftControl click {Grid}7", "call LevelEditor Save", "call LevelEditor Clear");
         Assert.Matches(@"^\d{6}-\d{4}$", Editor.currentLoadedLevel.name);
         Assert.Equal(Editor.currentLoadedLevel.name, Editor.levelName);
-
-        TestBoot.Run("call LevelEditor Clear");
         Assert.Equal(TileType.Empty, Tile(7).type);
+
         TestBoot.Run("call LevelEditor Load");
         Assert.Equal("Source p2 l1 r0", Describe(Tile(7)));
     }
@@ -105,24 +74,25 @@ public class EditorTests : IDisposable
     [Fact]
     public void PlayOpensGameplayOnTheEditedLevelAndItCanBeWon()
     {
-        Boot();
-        EditSourceAndDestination();
-        var start = TestBoot.Run("call LevelEditor Play", "wait 0.5", "show Level");
-        Assert.Contains("Tile 1", start);
-        Assert.Contains("Beam 0 E", start);
+        TestBoot.Boot("LevelEditor");
+        // Source at (0,0) up into a corner at (0,1) that turns it east to a destination at (1,1); the corner starts one turn off.
+        var start = TestBoot.Run($"hold 1 click {Grid}0", $"click {Grid}1", $"click {Grid}1", $"click {Grid}1", $"hold LeftControl click {Grid}1",
+            $"click {Grid}7", $"click {Grid}7", "key LeftAlt", $"hold LeftControl click {Grid}1", "key LeftAlt", "call LevelEditor Play", "wait 0.5", "show Level");
+        Assert.Contains("Beam 1 W", start);
+        Assert.DoesNotContain("Tile 2", start);
 
-        var won = TestBoot.Run("click Level/Tile 0", "click Level/Tile 0", "click Level/Tile 0", "wait 1", "show Level");
+        var won = TestBoot.Run("click Level/Tile 1", "click Level/Tile 1", "click Level/Tile 1", "wait 1", "show Level");
         Assert.Contains("[audio] play Win", won);
-        Assert.Contains("Beam 0 N", won);
+        Assert.Contains("Beam 1 E", won);
     }
 
     [Fact]
     public void BakedSeedsGoIntoThePackAndEachPlaysToAWin()
     {
-        Boot();
+        TestBoot.Boot("LevelEditor");
         var baked = TestBoot.Run("call LevelBaker Bake", "wait 1");
-        Assert.Contains("[LevelBaker] Pack 2 level 3: seed 9", baked);
-        Assert.Contains("[LevelBaker] Pack 2 level 4: seed 10", baked);
+        Assert.Contains("[LevelBaker] Pack 2 level 3: seed 902, parameters 0, stars 1", baked);
+        Assert.Contains("[LevelBaker] Pack 2 level 4: seed 1000, parameters 0, stars 1", baked);
         Assert.Contains("[LevelBaker] Bake complete.", baked);
 
         var pack = Resources.Load<LevelPacksConfig>("Levels/LevelPacksConfig").GetPack(2);
@@ -144,7 +114,7 @@ public class EditorTests : IDisposable
     [Fact]
     public void LoadRefusesNoLevelAndALevelLargerThanTheGrid()
     {
-        Boot();
+        TestBoot.Boot("LevelEditor");
         Assert.Contains("Error: No level specified.", TestBoot.Run("call LevelEditor Load"));
         Editor.currentLoadedLevel = LevelFactory.SerializeLevelModel(Level(5, 7));
         Assert.Contains("SIZE MISMATCH!", TestBoot.Run("call LevelEditor Load"));
@@ -153,7 +123,7 @@ public class EditorTests : IDisposable
     [Fact]
     public void BakingSkipsExistingLevelsAndEditorGenerationLeavesThePackAlone()
     {
-        Boot();
+        TestBoot.Boot("LevelEditor");
         var baker = UnityEngine.Object.FindObjectOfType<LevelBaker>();
         baker.enlargePackSize = false;
         baker.fillUpTo = 10;

@@ -20,14 +20,14 @@ public class GameplayTests
 
     const string Unplayed = "{\"rewardStarsClaimed\":0,\"stars\":-1}";
 
-    /// <summary>Boots Main on saved progress: the given levels of pack 0 done, and the coins.</summary>
-    static void BootWithSave(int levelsDone, int coins)
+    /// <summary>Boots Main on saved progress: the packs before the given one done, the given levels of it done, and the coins.</summary>
+    static void BootWithSave(int levelsDone, int coins, int pack = 0)
     {
         Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Path.Combine(Path.GetTempPath(), "gameplay-" + Guid.NewGuid().ToString("N") + ".prefs"));
         EngineHost.Reset();
-        var levels = string.Join(",", Enumerable.Range(0, 3).Select(i => i < levelsDone ? "{\"rewardStarsClaimed\":1,\"stars\":1}" : Unplayed));
-        var locked = "{\"isUnlocked\":false,\"rewardClaimed\":false,\"levels\":[" + string.Join(",", Enumerable.Repeat(Unplayed, 3)) + "]}";
-        PlayerPrefs.SetString("LevelPacks.Save", "{\"packs\":[{\"isUnlocked\":true,\"rewardClaimed\":false,\"levels\":[" + levels + "]}," + locked + "," + locked + "]}");
+        string Pack(int p) => "{\"isUnlocked\":" + (p <= pack ? "true" : "false") + ",\"rewardClaimed\":false,\"levels\":["
+            + string.Join(",", Enumerable.Range(0, 3).Select(i => p < pack || p == pack && i < levelsDone ? "{\"rewardStarsClaimed\":1,\"stars\":1}" : Unplayed)) + "]}";
+        PlayerPrefs.SetString("LevelPacks.Save", "{\"packs\":[" + string.Join(",", Enumerable.Range(0, 3).Select(Pack)) + "]}");
         PlayerPrefs.SetInt("Economy.Currency", coins);
         Boot("Main", keepPrefs: true);
         TestBoot.Run("wait 1");
@@ -45,7 +45,7 @@ public class GameplayTests
 
     static int Coins => PlayerPrefs.GetInt("Economy.Currency");
 
-    [Fact(Skip = "open: the ResultWindow and NoCurrencyWindow flows are not finished (issues 6 and 7)")]
+    [Fact]
     public void PlayingTheFirstLevelWinsItAndSavesTheStars()
     {
         Boot();
@@ -81,7 +81,7 @@ public class GameplayTests
         Assert.Contains("Beam 2 S", restart);
     }
 
-    [Fact(Skip = "open: the ResultWindow and NoCurrencyWindow flows are not finished (issues 6 and 7)")]
+    [Fact]
     public void ContinueLoadsTheNextLevelOfThePack()
     {
         Boot();
@@ -91,19 +91,17 @@ public class GameplayTests
         Assert.Contains("Tile", TestBoot.Run("show Level"));
     }
 
-    [Fact(Skip = "open: the ResultWindow and NoCurrencyWindow flows are not finished (issues 6 and 7)")]
+    [Fact]
     public void HintsChargeCoinsOrOpenTheNoCoinsWindow()
     {
         BootWithSave(1, 100);
-        var hints = TestBoot.Run("show UI", "click UI/Hints", "wait 1", "show Level");
-        Assert.Contains("LevelNumber \"1-2\"", hints);
+        Assert.Contains("LevelNumber \"1-2\"", TestBoot.Run("show UI", "click UI/Hints", "wait 1"));
         Assert.Equal(90, Coins);
-        Assert.Contains("Hint", hints.Substring(hints.IndexOf("> show Level")));
+        Assert.Contains("Hint", TestBoot.Run("show Level"));
 
         BootWithSave(1, 0);
-        var poor = TestBoot.Run("click UI/Hints", "wait 1", "show Windows", "show Level");
-        Assert.Contains("NoCurrencyWindow", poor);
-        Assert.DoesNotContain("Hint", poor.Substring(poor.IndexOf("> show Level")));
+        Assert.Contains("NoCurrencyWindow", TestBoot.Run("click UI/Hints", "wait 1", "show Windows"));
+        Assert.DoesNotContain("Hint", TestBoot.Run("show Level"));
         Assert.Equal(0, Coins);
     }
 
@@ -120,5 +118,45 @@ public class GameplayTests
             TestBoot.Run("click Level/" + hinted.name, "wait 0.5");
         }
         Assert.Contains("[audio] play Win", TestBoot.Output.ToString());
+    }
+
+    [Fact]
+    public void TheWinIsReportedOnceWhenEveryAnimationHasEnded()
+    {
+        Boot();
+        TestBoot.Run("wait 1");
+        var sequenceEnds = new System.Collections.Generic.List<int>();
+        PrineRex.Utils.AnimationSequencer.AnimationSequencer.Instance.OnComplete += () => sequenceEnds.Add(TestBoot.Output.GetStringBuilder().Length);
+        Assert.DoesNotContain("GameEnd", TestBoot.Run("click Level/Tile 2"));
+        TestBoot.Run("wait 5");
+        var output = TestBoot.Output.ToString();
+        var reported = output.IndexOf("Logging analytics event: GameEnd");
+        Assert.True(reported > 0 && sequenceEnds.Count > 0 && sequenceEnds.All(end => end <= reported));
+        Assert.Equal(reported, output.LastIndexOf("Logging analytics event: GameEnd"));
+    }
+
+    [Fact]
+    public void TheStarsShownFollowTheCollectedOnes()
+    {
+        // Level 2-3 starts with both stars lit; turning tile 1 takes the beam off the second star.
+        BootWithSave(2, 0, pack: 1);
+        string Shown() => string.Join(",", UnityEngine.Object.FindObjectsOfType<PrineRex.Gameplay.UI.GameplayStar>()
+            .Select(s => s.GetComponentInChildren<UnityEngine.UI.Image>().sprite?.name));
+        Assert.Contains("LevelNumber \"2-3\"", TestBoot.Run("show UI"));
+        Assert.Equal("StarOn,StarOn", Shown());
+        TestBoot.Run("click Level/Tile 1", "wait 1");
+        Assert.Equal("StarOn,StarOff", Shown());
+    }
+
+    [Fact]
+    public void ALinkedTileViewTurnsWithItsPartners()
+    {
+        // Level 3-2: tiles 3, 4 and 5 are linked (3 is a cross, drawn unturned); tile 1 is not.
+        BootWithSave(1, 0, pack: 2);
+        float[] Angles() => new[] { 1, 4, 5 }.Select(id => EngineHost.Find("Level/Tile " + id + "/Graphics").transform.localEulerAngles.z).ToArray();
+        var before = Angles();
+        TestBoot.Run("click Level/Tile 5", "wait 1");
+        var turned = Angles().Zip(before, (a, b) => ((int)Math.Round(a - b) + 360) % 360).ToArray();
+        Assert.Equal(new[] { 0, 270, 270 }, turned);
     }
 }

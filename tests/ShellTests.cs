@@ -8,6 +8,8 @@ public class ShellTests
 
     static string Show(string path) => TestBoot.Run("show " + path);
 
+    static T Get<T>() => ((strange.extensions.context.impl.Context)strange.extensions.context.impl.Context.firstContext).injectionBinder.GetInstance<T>();
+
     /// <summary>Process-wide statics that a real app starts fresh with: the quitting flag of the
     /// coroutine singleton and the back key's polling coroutine.</summary>
     public ShellTests()
@@ -22,28 +24,45 @@ public class ShellTests
     {
         TestBoot.Boot();
         Assert.Contains("[audio] play Music (loop)", TestBoot.Output.ToString());
+        Assert.DoesNotContain("Exception", TestBoot.Output.ToString());
         string screen = TestBoot.Run("wait 0.1", "show");
         Assert.Contains("TabBar", screen);
         Assert.Contains("Coins \"0\"", screen);
         Assert.True(Shown("Gameplay"));
         Assert.False(Shown("LevelPacks"));
+        Assert.Contains("GameStart {packID=0, levelID=0", TestBoot.Run("wait 4"));
+        Assert.Contains("LevelNumber \"1-1\"", Show("UI"));
+    }
+
+    [Fact]
+    public void StartOnLockedCurrentPackOpensLevelPacksWithLockedWindow()
+    {
+        TestBoot.Boot();
+        string done = "{\"isUnlocked\":true,\"rewardClaimed\":true,\"levels\":[{\"stars\":1},{\"stars\":1},{\"stars\":1}]}";
+        PlayerPrefs.SetString("LevelPacks.Save", "{\"packs\":[" + done + "," + done + ",{}]}");
+        TestBoot.Boot(keepPrefs: true);
+        Assert.True(Shown("LevelPacks"));
+        Assert.Contains("\"(III)", Show("\"Windows/LevelPackLockedWindow(Clone)\""));
     }
 
     [Fact]
     public void TabTogglesShowTheirTabs()
     {
         TestBoot.Boot();
+        var shown = new System.Collections.Generic.List<PrineRex.Tab.TabType>();
+        Get<PrineRex.Tab.TabShownSignal>().AddListener(shown.Add);
         foreach (var tab in new[] { "LevelPacks", "Marketplace", "Skins", "Gameplay" })
         {
             string printed = TestBoot.Run("click TabBar/" + tab, "wait 0.5");
             Assert.Contains("to=" + tab, printed);
+            Assert.Equal(tab, shown[^1].ToString());
             Assert.True(Shown(tab));
             foreach (var other in new[] { "Gameplay", "LevelPacks", "Marketplace", "Skins" })
                 if (other != tab) Assert.False(Shown(other));
         }
     }
 
-    [Fact(Skip = "open: SettingsWindow reads its labels at child indices 5, 13 and 19, which the prefab does not match yet (issue 5)")]
+    [Fact]
     public void SettingsTogglesAreKeptAfterRestart()
     {
         TestBoot.Boot();
@@ -73,6 +92,8 @@ public class ShellTests
         Assert.True(Shown("Skins"));
         Assert.Contains("to=Gameplay", TestBoot.Run("key Escape", "wait 0.5"));
         Assert.True(Shown("Gameplay"));
+        Assert.Contains("[android] exit()", TestBoot.Run("key Escape"));
+        Assert.False(EngineHost.IsRunning);
     }
 
     [Fact]

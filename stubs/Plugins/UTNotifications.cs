@@ -1,6 +1,6 @@
 // Stand-in for the UTNotifications plugin (Manager, ReceivedNotification, Settings, and the SampleUtils of its
 // sample scripts): scheduled local notifications are kept in memory and printed when scheduled or cancelled;
-// nothing is ever delivered or clicked. As in the plugin, the Manager is a component on its own object kept across
+// nothing is delivered, and a click happens only when a test calls Click. As in the plugin, the Manager is a component on its own object kept across
 // scenes ("UTNotificationsManager"), made on first use, so a fresh engine has a fresh, uninitialized manager.
 using System;
 using System.Collections.Generic;
@@ -52,6 +52,13 @@ namespace UTNotifications
         {
             Scheduled[id] = (triggerDateTime, title, text);
             Debug.Log($"[notifications] scheduled #{id} at {triggerDateTime:yyyy-MM-dd HH:mm} '{title}' '{text}'");
+        }
+
+        /// <summary>Reports a tap on notification id, as the plugin does when the app is opened from one.</summary>
+        public void Click(int id)
+        {
+            Debug.Log($"[notifications] clicked #{id}");
+            OnNotificationClicked?.Invoke(new ReceivedNotification { id = id });
         }
 
         public void HideAllNotifications() { }

@@ -53,22 +53,14 @@ namespace PrineRex.CrossPromo
         }
 
         /// <summary>
-        /// Only the interstitial is limited by once-per-day, minimum completed levels and the
-        /// enabled list. Every placement still needs at least one downloaded, unclicked entry whose
-        /// weight is above 0.
+        /// Only the interstitial is limited by minimum completed levels and the enabled list (its
+        /// window by once-per-day too, in TryShowInterstitial). Every placement still needs at least
+        /// one downloaded, unclicked entry whose weight is above 0.
         /// </summary>
         public bool CanShow(CrossPromoPlacement placement)
         {
             if (placement == CrossPromoPlacement.Interstitial)
             {
-                // Compares the day of the year only, so a show on the same calendar day in an
-                // earlier year also blocks today.
-                if (save.showDay == CurrentDayOfYear)
-                {
-                    // We already showed today
-                    return false;
-                }
-
                 if (levelPacksModel.NumCompletedLevels() < config.minLevelsCompleted)
                 {
                     return false;
@@ -92,7 +84,9 @@ namespace PrineRex.CrossPromo
 
         public bool TryShowInterstitial()
         {
-            if (!CanShow(CrossPromoPlacement.Interstitial))
+            // Compares the day of the year only, so a show on the same calendar day in an earlier
+            // year also blocks today. The window's own placement registers later and shows anyway.
+            if (save.showDay == CurrentDayOfYear || !CanShow(CrossPromoPlacement.Interstitial))
             {
                 return false;
             }

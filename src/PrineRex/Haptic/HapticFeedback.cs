@@ -1,12 +1,13 @@
 namespace PrineRex.Haptic
 {
     /// <summary>
-    /// Trigger has an empty body, so calls to it have no effect.
+    /// Trigger vibrates the device once.
     /// </summary>
     public static class HapticFeedback
     {
         public static void Trigger()
         {
+            UnityEngine.Handheld.Vibrate();
         }
     }
 }

@@ -73,7 +73,7 @@ namespace PrineRex.Localization
 
 		public Language CurrentLanguage
 		{
-			get { return languageProvider.GetCurrentLanguage(); }
+			get { return config.overrideLanguage != Language.NULL ? config.overrideLanguage : languageProvider.GetCurrentLanguage(); }
 		}
 
 		public Language DefaultLanguage

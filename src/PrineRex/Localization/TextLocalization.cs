@@ -27,6 +27,7 @@ namespace PrineRex.Localization
 
 		private void Update()
 		{
+			Refresh();
 		}
 
 		private void Refresh()

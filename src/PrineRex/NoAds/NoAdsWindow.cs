@@ -13,6 +13,7 @@ namespace PrineRex.NoAds
     {
         protected override void Start()
         {
+            base.Start();
             Transform[] allChildren = transform.GetComponentsInChildren<Transform>();
             for (var i = 0; i < allChildren.Length; i++)
             {

@@ -19,7 +19,7 @@ namespace UnityEngine
                     if (sp < 0) throw new ArgumentException("usage: hold KEY COMMAND");
                     string key = rest.Substring(0, sp);
                     // Down (and held) for a frame; COMMAND's pointer press comes before the key goes up.
-                    Input.Press(Enum.TryParse(key, true, out KeyCode k) ? k : Input.Parse(key));
+                    Input.Press(Input.Parse(key)); // Unity's key names ("1" is Alpha1) or KeyCode names
                     EngineHost.Frame();
                     EngineHost.Execute(rest.Substring(sp + 1));
                     return true;

@@ -20,12 +20,13 @@ namespace UnityEngine
             SceneManager.s_Registered.Add((sceneName, resourcePath));
         }
 
-        // Loads the scene and runs the first frame; throws if the scene is not registered or has no file.
+        // Loads the scene and runs its first frames, as after any command; throws if the scene is not registered or has no file.
         public static void Boot(string sceneName)
         {
             SceneManager.LoadNow(sceneName);
             Frame();
             Engine.Broadcast("OnApplicationFocus", true);
+            Frames(FramesAfterCommand - 1);
         }
 
         public static bool IsRunning => !Engine.s_Quit;
@@ -79,14 +80,15 @@ namespace UnityEngine
                     case "click": Click(rest); break;
                     case "type": TypeText(rest); break;
                     case "key":
-                        Input.Press(Enum.TryParse(rest, true, out KeyCode k) ? k : Input.Parse(rest));
+                        Input.Press(Input.Parse(rest));
                         Frames(FramesAfterCommand);
                         break;
                     case "wait": Wait(float.Parse(rest, CultureInfo.InvariantCulture)); break;
+                    case "focus": Engine.Broadcast("OnApplicationFocus", bool.Parse(rest)); Frames(FramesAfterCommand); break;
                     case "show": Show(rest); break;
                     case "call": CallMethod(rest); break;
                     case "quit": Application.Quit(); CheckQuit(); break;
-                    default: if (!EditorInput.Execute(cmd, rest)) Console.WriteLine($"error: unknown command '{cmd}' (click, type, key, wait, show, call, quit)"); break;
+                    default: if (!EditorInput.Execute(cmd, rest)) Console.WriteLine($"error: unknown command '{cmd}' (click, type, key, wait, focus, show, call, quit)"); break;
                 }
             }
             catch (CommandError e) { Console.WriteLine("error: " + e.Message); }

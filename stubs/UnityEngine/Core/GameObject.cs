@@ -183,8 +183,8 @@ namespace UnityEngine
             Engine.Refresh(this);
             foreach (var go in all)
                 foreach (var c in go.m_Components.ToArray())
-                    if (c is Transform) c.m_Destroyed = true; else c.DestroyNow();
-            foreach (var go in all) { go.m_Destroyed = true; go.m_InScene = false; }
+                    if (c is Behaviour b) b.Shutdown(); // siblings stay in place while OnDestroy runs
+            foreach (var go in all) { foreach (var c in go.m_Components) c.m_Destroyed = true; go.m_Destroyed = true; go.m_InScene = false; }
             m_Transform.SetParentRaw(null);
             Engine.s_Roots.Remove(this);
         }

@@ -1,7 +1,6 @@
-// ImageCache: gives the image at a URL to the caller once it is downloaded. This build has no
-// network (no server to load from), so no download can succeed: Load logs the URL and never calls
-// back. Cross-promo entries then stay not ready (CrossPromoData.IsReady) and are not shown, and
-// the ad flow goes on to the rater or the ad.
+// ImageCache: gives the image at a URL to the caller. There is no server to download from here, and
+// images are art, which the project does not have: each URL gives the engine's blank placeholder
+// Sprite, named after the URL's last segment and kept per URL, handed to the callback at once.
 using System;
 using UnityEngine;
 
@@ -11,7 +10,7 @@ namespace PrineRex.Utils.Structures
     {
         public static void Load(string url, Action<Sprite> onLoaded)
         {
-            Debug.LogFormat("[ImageCache] No network: '{0}' not loaded.", url);
+            onLoaded(Resources.Load<Sprite>(url));
         }
     }
 }
