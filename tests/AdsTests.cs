@@ -45,8 +45,6 @@ public class AdsTests
 
     static string Windows() => TestBoot.Run("show Windows");
 
-    static void Focus(bool focus) => EngineHost.Find("PrineRex.Utils.Behaviours.ApplicationFocusManager").SendMessage("OnApplicationFocus", focus);
-
     static float Alpha(string path) => EngineHost.Find(path).GetComponent<CanvasGroup>().alpha;
 
     [Fact]
@@ -68,8 +66,8 @@ public class AdsTests
     {
         Boot();
         TestBoot.Run("wait 16");
-        Assert.DoesNotContain("[appodeal] show", Printed(() => Focus(false)));
-        Assert.Contains("[appodeal] show interstitial focus", Printed(() => Focus(true)));
+        Assert.DoesNotContain("[appodeal] show", TestBoot.Run("focus false"));
+        Assert.Contains("[appodeal] show interstitial focus", TestBoot.Run("focus true"));
     }
 
     [Fact]

@@ -38,8 +38,7 @@ public class ServicesTests
         Assert.Equal(3, UTNotifications.Manager.Instance.Scheduled.Count);
         Assert.Contains("'New puzzles are waiting' 'Guide the lasers to their targets!'", start);
 
-        ApplicationFocusManager.ApplicationFocusChanged(true);
-        string focus = TestBoot.Run("wait 0.5");
+        string focus = TestBoot.Run("focus false", "focus true", "wait 0.5");
         Assert.Contains("[notifications] cancelled all (3)", focus);
         Assert.Equal(3, Count(focus, @"\[notifications\] scheduled #\d+"));
 
