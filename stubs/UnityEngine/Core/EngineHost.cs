@@ -222,8 +222,16 @@ namespace UnityEngine
         // ---- show: the active objects as an indented tree, with the text of each Text ----
         static void Show(string path)
         {
-            IEnumerable<GameObject> tops = path.Length == 0 ? Engine.s_Roots.Where(g => g.activeSelf && !g.m_Destroyed).ToArray() : new[] { Active(path.Trim('"')) };
+            IEnumerable<GameObject> tops = path.Length == 0 ? Engine.s_Roots.Where(g => g.activeSelf && !g.m_Destroyed && !Undrawn(g)).ToArray() : new[] { Active(path.Trim('"')) };
             foreach (var go in tops) ShowNode(go, 0, "");
+        }
+
+        // Not on the screen: under a disabled Canvas, or scaled to nothing.
+        static bool Undrawn(GameObject go)
+        {
+            var canvas = go.GetComponent<Canvas>();
+            Vector3 scale = go.transform.localScale;
+            return (canvas != null && !canvas.enabled) || scale.x == 0 || scale.y == 0;
         }
 
         static void ShowNode(GameObject go, int depth, string suffix)
@@ -232,7 +240,7 @@ namespace UnityEngine
             Console.WriteLine(new string(' ', depth * 2) + go.name + suffix + (texts.Length > 0 ? " " + texts : ""));
             var kids = go.transform.m_Children.Select(t => t.gameObject).ToList();
             for (int i = 0; i < kids.Count; i++)
-                if (kids[i].activeSelf)
+                if (kids[i].activeSelf && !Undrawn(kids[i]))
                     ShowNode(kids[i], depth + 1, kids.Count(k => k.name == kids[i].name) > 1 ? " #" + i : "");
         }
     }
