@@ -111,12 +111,7 @@ public class GameplayTests
         Boot("Gameplay");
         var shown = TestBoot.Run("wait 1", "show Level");
         Assert.Contains("Tile 0", shown);
-        for (int clicks = 0; clicks < 100; clicks++)
-        {
-            var hinted = UnityEngine.Object.FindObjectsOfType<TileView>().FirstOrDefault(t => t.IsHintShown);
-            if (hinted == null) break;
-            TestBoot.Run("click Level/" + hinted.name, "wait 0.5");
-        }
+        TestBoot.TurnHintedTiles();
         Assert.Contains("[audio] play Win", TestBoot.Output.ToString());
     }
 

@@ -38,12 +38,7 @@ public class LevelPacksTests
     static void WinWithHints()
     {
         TestBoot.Run("click UI/Hints", "wait 1");
-        for (int clicks = 0; clicks < 100; clicks++)
-        {
-            var hinted = UnityEngine.Object.FindObjectsOfType<TileView>().FirstOrDefault(t => t.IsHintShown);
-            if (hinted == null) break;
-            TestBoot.Run("click Level/" + hinted.name, "wait 0.5");
-        }
+        TestBoot.TurnHintedTiles();
         TestBoot.Run("wait 8");
     }
 

@@ -49,12 +49,7 @@ public class ShopTests
     {
         BootWithSave(("LevelPacks.Save", "s", FirstLevelDone), ("Economy.Currency", "i", "100"));
         TestBoot.Run("wait 1", "click UI/Hints", "wait 1");
-        for (int clicks = 0; clicks < 100; clicks++)
-        {
-            var hinted = UnityEngine.Object.FindObjectsOfType<TileView>().FirstOrDefault(t => t.IsHintShown);
-            if (hinted == null) break;
-            TestBoot.Run("click Level/" + hinted.name, "wait 0.5");
-        }
+        TestBoot.TurnHintedTiles();
         TestBoot.Run("wait 5");
         int before = Coins;
         Assert.Contains("LevelSpinClick {isFree=True}", TestBoot.Run("click Windows/ResultWindow(Clone)/Spin", "wait 1"));

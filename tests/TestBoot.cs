@@ -57,6 +57,17 @@ static class TestBoot
         }
     }
 
+    /// <summary>Clicks each tile that shows its hint until none is left, as a player following the hints would.</summary>
+    public static void TurnHintedTiles()
+    {
+        for (int clicks = 0; clicks < 100; clicks++)
+        {
+            var hinted = UnityEngine.Object.FindObjectsOfType<TileView>().FirstOrDefault(t => t.IsHintShown);
+            if (hinted == null) break;
+            Run("click Level/" + hinted.name, "wait 0.5");
+        }
+    }
+
     /// <summary>Runs input commands as a player types them; returns what they printed.</summary>
     public static string Run(params string[] commands)
     {
