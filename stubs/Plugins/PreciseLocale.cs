@@ -6,7 +6,9 @@ public static class PreciseLocale
 {
     public static string GetLanguage()
     {
-        return CultureInfo.CurrentCulture.TwoLetterISOLanguageName;
+        // The invariant culture is the C/POSIX locale, whose language is English.
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        return culture.Equals(CultureInfo.InvariantCulture) ? "en" : culture.TwoLetterISOLanguageName;
     }
 
     public static string GetRegion()
