@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using PrineRex.Ads;
 using PrineRex.Gameplay;
@@ -20,19 +19,14 @@ public class AdsTests
     /// <summary>Boots Main, on saved progress when levelsDone is given: that many levels of pack 0 done (pack 1 open after all 3).</summary>
     static void Boot(int levelsDone = -1, bool keepPrefs = false)
     {
-        PrineRex.Api.TApi.currentLevel = new Level(-1, -1);
-        if (levelsDone >= 0)
+        if (levelsDone < 0)
         {
-            Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Path.Combine(Path.GetTempPath(), "ads-" + Guid.NewGuid().ToString("N") + ".prefs"));
-            EngineHost.Reset();
-            string Pack(bool open, int done) => "{\"isUnlocked\":" + (open ? "true" : "false") + ",\"rewardClaimed\":false,\"levels\":[" + string.Join(",", Enumerable.Range(0, 3).Select(i => i < done ? Done : Unplayed)) + "]}";
-            PlayerPrefs.SetString("LevelPacks.Save", "{\"packs\":[" + Pack(true, levelsDone) + "," + Pack(levelsDone == 3, 0) + "," + Pack(false, 0) + "]}");
-            keepPrefs = true;
+            TestBoot.Boot("Main", keepPrefs);
+            return;
         }
-        TestBoot.Boot("Main", keepPrefs);
+        string Pack(bool open, int done) => "{\"isUnlocked\":" + (open ? "true" : "false") + ",\"rewardClaimed\":false,\"levels\":[" + string.Join(",", Enumerable.Range(0, 3).Select(i => i < done ? Done : Unplayed)) + "]}";
+        TestBoot.BootWithSave(("LevelPacks.Save", "{\"packs\":[" + Pack(true, levelsDone) + "," + Pack(levelsDone == 3, 0) + "," + Pack(false, 0) + "]}"));
     }
-
-    static T Get<T>() => ((strange.extensions.context.impl.Context)UnityEngine.Object.FindObjectOfType<PrineRex.Context.FrameworkContextView>().context).injectionBinder.GetInstance<T>();
 
     /// <summary>What a call of the program and a frame after it print.</summary>
     static string Printed(Action call)
@@ -75,11 +69,11 @@ public class AdsTests
     {
         Boot();
         TestBoot.Run("wait 1");
-        Assert.False(Get<LevelPacksModel>().IsPackUnlocked(1));
-        string ad = Printed(() => Get<TryUnlockLevelPackAdSignal>().Dispatch(1));
+        Assert.False(TestBoot.Get<LevelPacksModel>().IsPackUnlocked(1));
+        string ad = Printed(() => TestBoot.Get<TryUnlockLevelPackAdSignal>().Dispatch(1));
         Assert.Contains("[appodeal] show rewarded video level_pack", ad);
         Assert.Contains("event AdComplete {placement=LevelPack, provider=Appodeal, result=Finished}", ad);
-        Assert.True(Get<LevelPacksModel>().IsPackUnlocked(1));
+        Assert.True(TestBoot.Get<LevelPacksModel>().IsPackUnlocked(1));
     }
 
     [Fact]
@@ -100,15 +94,15 @@ public class AdsTests
         Assert.Contains("[billing] purchase remove_ads: paid", paid);
         Assert.Contains("receipt validation for com.example.game: refused", paid);
         Assert.Contains("event PurchaseFail {source=NoAdsWindow, productID=remove_ads}", paid);
-        Assert.False(Get<NoAdsModel>().NoAds);
+        Assert.False(TestBoot.Get<NoAdsModel>().NoAds);
         Assert.Contains("NoAdsWindow", Windows());
 
         // What a validated purchase would bring: the rest of the chain after the receipt check.
-        Get<PurchaseCompleteSignal>().Dispatch(new PurchaseResultData("remove_ads", PurchaseStatus.Success));
+        TestBoot.Get<PurchaseCompleteSignal>().Dispatch(new PurchaseResultData("remove_ads", PurchaseStatus.Success));
         TestBoot.Run("wait 1");
-        Assert.True(Get<NoAdsModel>().NoAds);
+        Assert.True(TestBoot.Get<NoAdsModel>().NoAds);
         Assert.DoesNotContain("NoAdsWindow", Windows());
-        Assert.False(Get<IAdsModel>().CanShow(AdPlacement.Level));
+        Assert.False(TestBoot.Get<IAdsModel>().CanShow(AdPlacement.Level));
     }
 
     [Fact]
@@ -116,7 +110,7 @@ public class AdsTests
     {
         Boot();
         TestBoot.Run("wait 1");
-        var iap = Get<IAPModel>();
+        var iap = TestBoot.Get<IAPModel>();
         Assert.Equal(new[] { "$0.99", "$2.99", "$7.99", "$4.99", "$2.99", "$3.99" },
             new[] { "coins_small", "coins_medium", "coins_large", "special_offer", "remove_ads", "remove_ads_bundle" }.Select(iap.GetPriceString));
         string bought = Printed(() => iap.PurchaseProduct("coins_small"));
@@ -141,20 +135,20 @@ public class AdsTests
 
         PlayerPrefs.SetInt("Rater.ShowDay", 0);
         Boot(keepPrefs: true);
-        Assert.False(Get<RaterModel>().TryShowRater());
+        Assert.False(TestBoot.Get<RaterModel>().TryShowRater());
 
         Boot(3);
-        Assert.True(Get<RaterModel>().TryShowRater());
+        Assert.True(TestBoot.Get<RaterModel>().TryShowRater());
         TestBoot.Run("wait 1", "click Windows/RaterWindow(Clone)/Later", "wait 1");
         Assert.DoesNotContain("RaterWindow", Windows());
         Assert.Equal(0, PlayerPrefs.GetInt("Rater.RateClicked"));
-        Assert.False(Get<RaterModel>().TryShowRater());
+        Assert.False(TestBoot.Get<RaterModel>().TryShowRater());
         PlayerPrefs.SetInt("Rater.ShowDay", 0);
-        Assert.True(Get<RaterModel>().TryShowRater());
+        Assert.True(TestBoot.Get<RaterModel>().TryShowRater());
         PlayerPrefs.SetInt("Rater.ShowDay", 0);
-        Assert.True(Get<RaterModel>().TryShowRater());
+        Assert.True(TestBoot.Get<RaterModel>().TryShowRater());
         PlayerPrefs.SetInt("Rater.ShowDay", 0);
-        Assert.False(Get<RaterModel>().TryShowRater());
+        Assert.False(TestBoot.Get<RaterModel>().TryShowRater());
     }
 
     [Fact]
@@ -189,8 +183,8 @@ public class AdsTests
     public void AdsModelLimits()
     {
         Boot();
-        var ads = Get<IAdsModel>();
-        var loaded = Get<GameplayLoadedSignal>();
+        var ads = TestBoot.Get<IAdsModel>();
+        var loaded = TestBoot.Get<GameplayLoadedSignal>();
         TestBoot.Run("wait 1");
         Assert.False(ads.CanShow(AdPlacement.Level));                       // first ad: 15 s
         TestBoot.Run("wait 15");
@@ -220,14 +214,14 @@ public class AdsTests
         Assert.True(ads.CanShow(AdPlacement.Level));
 
         Boot(keepPrefs: true);                                              // after the first launch: the between-ad limits
-        ads = Get<IAdsModel>();
+        ads = TestBoot.Get<IAdsModel>();
         TestBoot.Run("wait 16");
         Assert.False(ads.CanShow(AdPlacement.Level));
         TestBoot.Run("wait 15");
-        Get<GameplayLoadedSignal>().Dispatch(new Level(0, 1));
+        TestBoot.Get<GameplayLoadedSignal>().Dispatch(new Level(0, 1));
         Assert.True(ads.CanShow(AdPlacement.Level));
 
-        Get<NoAdsModel>().SetNoAds();
+        TestBoot.Get<NoAdsModel>().SetNoAds();
         Assert.False(ads.CanShow(AdPlacement.Level));
         Assert.False(ads.CanShow(AdPlacement.Focus));
         Assert.True(ads.CanShow(AdPlacement.LevelSpin));
@@ -237,11 +231,11 @@ public class AdsTests
     public void NoAdsOfferLimits()
     {
         Boot(0);
-        var noAds = Get<NoAdsModel>();
+        var noAds = TestBoot.Get<NoAdsModel>();
         Assert.False(noAds.TryShowWindow());                                // 1 completed level needed
         Boot(1);
-        noAds = Get<NoAdsModel>();
-        Get<IAdsModel>().TryShowAd(AdPlacement.DoubleGift);
+        noAds = TestBoot.Get<NoAdsModel>();
+        TestBoot.Get<IAdsModel>().TryShowAd(AdPlacement.DoubleGift);
         TestBoot.Run("wait 0.1");
         Assert.DoesNotContain("NoAdsWindow", Windows());                    // not after a rewarded ad
         Assert.True(noAds.TryShowWindow());

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using PrineRex.LevelPacks;
 using PrineRex.Utils.Math;
@@ -10,26 +9,16 @@ using static TestLevels;
 
 public class GameplayTests
 {
-    /// <summary>A fresh process starts with no current level and no hint listeners; the tests share one.</summary>
-    static void Boot(string scene = "Main", bool keepPrefs = false)
-    {
-        PrineRex.Api.TApi.currentLevel = new PrineRex.Utils.Structures.Tuple<int, int>(-1, -1);
-        PrineRex.Api.TApi.HintsActivated = PrineRex.Api.TApi.HintsDeactivated = null;
-        TestBoot.Boot(scene, keepPrefs);
-    }
+    static void Boot(string scene = "Main") => TestBoot.Boot(scene);
 
     const string Unplayed = "{\"rewardStarsClaimed\":0,\"stars\":-1}";
 
     /// <summary>Boots Main on saved progress: the packs before the given one done, the given levels of it done, and the coins.</summary>
     static void BootWithSave(int levelsDone, int coins, int pack = 0)
     {
-        Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Path.Combine(Path.GetTempPath(), "gameplay-" + Guid.NewGuid().ToString("N") + ".prefs"));
-        EngineHost.Reset();
         string Pack(int p) => "{\"isUnlocked\":" + (p <= pack ? "true" : "false") + ",\"rewardClaimed\":false,\"levels\":["
             + string.Join(",", Enumerable.Range(0, 3).Select(i => p < pack || p == pack && i < levelsDone ? "{\"rewardStarsClaimed\":1,\"stars\":1}" : Unplayed)) + "]}";
-        PlayerPrefs.SetString("LevelPacks.Save", "{\"packs\":[" + string.Join(",", Enumerable.Range(0, 3).Select(Pack)) + "]}");
-        PlayerPrefs.SetInt("Economy.Currency", coins);
-        Boot("Main", keepPrefs: true);
+        TestBoot.BootWithSave(("LevelPacks.Save", "{\"packs\":[" + string.Join(",", Enumerable.Range(0, 3).Select(Pack)) + "]}"), ("Economy.Currency", coins));
         TestBoot.Run("wait 1");
     }
 
@@ -66,7 +55,7 @@ public class GameplayTests
         Assert.Contains("ResultWindow", result);
         Assert.Contains("\"stars\":1", PlayerPrefs.GetString("LevelPacks.Save"));
 
-        Boot("Main", keepPrefs: true);
+        TestBoot.Boot("Main", keepPrefs: true);
         Assert.Contains("LevelNumber \"1-2\"", TestBoot.Run("wait 1", "show UI"));
     }
 

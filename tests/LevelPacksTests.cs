@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using PrineRex.LevelPackEconomy;
 using PrineRex.LevelPacks;
@@ -10,7 +9,6 @@ using Xunit;
 /// <summary>Issue 7: level packs, their economy, first-time flow and old saves.</summary>
 public class LevelPacksTests
 {
-    static T Get<T>() => ((strange.extensions.context.impl.Context)strange.extensions.context.impl.Context.firstContext).injectionBinder.GetInstance<T>();
 
     static int Coins => PlayerPrefs.GetInt("Economy.Currency");
 
@@ -21,18 +19,15 @@ public class LevelPacksTests
         "{\"isUnlocked\":" + (unlocked ? "true" : "false") + ",\"rewardClaimed\":false,\"levels\":["
         + string.Join(",", stars.Select(s => "{\"rewardStarsClaimed\":" + Math.Max(s, 0) + ",\"stars\":" + s + "}")) + "]}";
 
-    /// <summary>Boots Main on a save holding these PlayerPrefs entries (key, kind "i" or "s", value).</summary>
-    static void BootWithSave(params (string key, string kind, string value)[] prefs)
+    /// <summary>Boots Main on a save holding these PlayerPrefs values, then lets the first screen settle.</summary>
+    static void BootWithSave(params (string key, object value)[] prefs)
     {
-        string path = Path.Combine(Path.GetTempPath(), "packs-" + Guid.NewGuid().ToString("N") + ".prefs");
-        File.WriteAllText(path, System.Text.Json.JsonSerializer.Serialize(prefs.ToDictionary(p => p.key, p => new[] { p.kind, p.value })));
-        Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", path);
-        TestBoot.Boot("Main", keepPrefs: true);
+        TestBoot.BootWithSave(prefs);
         TestBoot.Run("wait 1");
     }
 
     static void BootWithPacks(int coins, params string[] packs) =>
-        BootWithSave(("LevelPacks.Save", "s", "{\"packs\":[" + string.Join(",", packs) + "]}"), ("Economy.Currency", "i", coins.ToString()));
+        BootWithSave(("LevelPacks.Save", "{\"packs\":[" + string.Join(",", packs) + "]}"), ("Economy.Currency", coins));
 
     /// <summary>Wins the loaded level as a player would: hints on, then each hinted tile turned until none is left.</summary>
     static void WinWithHints()
@@ -44,7 +39,7 @@ public class LevelPacksTests
 
     static Image Medal(string path) => EngineHost.Find(path + "/Medal").GetComponent<Image>();
 
-    static bool PackUnlocked(int pack) => Get<LevelPacksModel>().IsPackUnlocked(pack);
+    static bool PackUnlocked(int pack) => TestBoot.Get<LevelPacksModel>().IsPackUnlocked(pack);
 
     [Fact]
     public void TheTabListsThePacksAndOpensAPackAndItsLevel()
@@ -133,12 +128,12 @@ public class LevelPacksTests
     public void TheLevelSpinIsHeldBackOnTheTutorialLevel()
     {
         BootWithPacks(100, Pack(true, -1, -1, -1));
-        Assert.True(Get<PrineRex.FTUE.FTUEModel>().IsFTUE);
+        Assert.True(TestBoot.Get<PrineRex.FTUE.FTUEModel>().IsFTUE);
         TestBoot.Run("click Level/Tile 2", "wait 6");
         Assert.DoesNotContain("Spin", TestBoot.Run("show " + Result));
 
         TestBoot.Run("click " + Result + "/ContinueVariant/Continue", "wait 2");
-        Assert.False(Get<PrineRex.FTUE.FTUEModel>().IsFTUE);
+        Assert.False(TestBoot.Get<PrineRex.FTUE.FTUEModel>().IsFTUE);
         WinWithHints();
         Assert.Contains("Spin", TestBoot.Run("show " + Result));
     }
@@ -146,8 +141,8 @@ public class LevelPacksTests
     [Fact]
     public void AnOldSaveIsMovedIntoTheNewKeysOnStart()
     {
-        BootWithSave(("Economy.Save", "s", "{\"hints\":2,\"skinItems\":[\"store.neon\"],\"activeSkin\":\"store.neon\"}"),
-            ("LevelPacks.Save", "s", "{\"packs\":[" + Pack(true, 1, 1, 1) + "," + Pack(false, 1) + "]}"));
+        BootWithSave(("Economy.Save", "{\"hints\":2,\"skinItems\":[\"store.neon\"],\"activeSkin\":\"store.neon\"}"),
+            ("LevelPacks.Save", "{\"packs\":[" + Pack(true, 1, 1, 1) + "," + Pack(false, 1) + "]}"));
         Assert.False(PlayerPrefs.HasKey("Economy.Save"));
         Assert.Contains("Coins \"300\"", TestBoot.Run("show TopBar"));
         Assert.True(PackUnlocked(1));
@@ -166,12 +161,12 @@ public class LevelPacksTests
         Assert.Contains("NoProgressText", window);
         Assert.DoesNotContain("  ProgressText", window);
 
-        Get<ShowLevelPackRewardSignal>().Dispatch(1);
+        TestBoot.Get<ShowLevelPackRewardSignal>().Dispatch(1);
         Assert.Contains("Amount \"x 50\"", TestBoot.Run("wait 3", "show " + Reward));
         Assert.Equal(50, Coins);
-        Assert.True(Get<LevelPacksModel>().IsRewardClaimed(1));
+        Assert.True(TestBoot.Get<LevelPacksModel>().IsRewardClaimed(1));
 
-        var outside = Get<LevelPackEconomyConfig>().GetData(3);
+        var outside = TestBoot.Get<LevelPackEconomyConfig>().GetData(3);
         Assert.Equal((0, 0, true), (outside.price, outside.reward, outside.unlockWithProgression));
     }
 
@@ -185,7 +180,7 @@ public class LevelPacksTests
         Assert.Equal((true, "MedalSilver"), (Medal(list + 1).enabled, Medal(list + 1).sprite.name));
         Assert.False(Medal(list + 0).enabled);
 
-        Get<ShowLevelPackRewardSignal>().Dispatch(1);
+        TestBoot.Get<ShowLevelPackRewardSignal>().Dispatch(1);
         TestBoot.Run("wait 1");
         Assert.Equal((true, "MedalSilver"), (Medal(Reward).enabled, Medal(Reward).sprite.name));
     }
@@ -194,7 +189,7 @@ public class LevelPacksTests
     public void ARepeatedStarClaimPaysOnlyTheNewStars()
     {
         TestBoot.Boot();
-        var levels = Get<LevelPacksModel>();
+        var levels = TestBoot.Get<LevelPacksModel>();
         Assert.Equal(1, levels.SetLevelRewardClaimed(1, 0, 1));
         Assert.Equal(0, levels.SetLevelRewardClaimed(1, 0, 1));
         Assert.Equal(1, levels.SetLevelRewardClaimed(1, 0, 2));

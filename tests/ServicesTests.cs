@@ -1,6 +1,5 @@
 using System;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using PrineRex.Analytics;
@@ -16,18 +15,13 @@ using Xunit;
 /// <summary>Notifications, deep links, cross promo, analytics, remote config, localization, haptics.</summary>
 public class ServicesTests
 {
-    static T Get<T>() => ((Context)Context.firstContext).injectionBinder.GetInstance<T>();
-
     static int Count(string text, string pattern) => Regex.Matches(text, pattern).Count;
 
     /// <summary>Boots Main on a save with the first two levels of pack 0 done.</summary>
     static void BootWithTwoLevelsDone()
     {
-        Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Path.Combine(Path.GetTempPath(), "services-" + Guid.NewGuid().ToString("N") + ".prefs"));
-        EngineHost.Reset();
         const string done = "{\"rewardStarsClaimed\":1,\"stars\":1}", open = "{\"rewardStarsClaimed\":0,\"stars\":-1}";
-        PlayerPrefs.SetString("LevelPacks.Save", "{\"packs\":[{\"isUnlocked\":true,\"rewardClaimed\":false,\"levels\":[" + done + "," + done + "," + open + "]}]}");
-        TestBoot.Boot("Main", keepPrefs: true);
+        TestBoot.BootWithSave(("LevelPacks.Save", "{\"packs\":[{\"isUnlocked\":true,\"rewardClaimed\":false,\"levels\":[" + done + "," + done + "," + open + "]}]}"));
     }
 
     [Fact]
@@ -91,7 +85,7 @@ public class ServicesTests
         Assert.Contains("[firebase] event TabChange {from=Gameplay, to=Marketplace}", printed);
         Assert.Contains("[unity-analytics] event AppStart {firebaseDependencies=True}", printed);
 
-        Get<IAnalyticsService>().LogEvent(AnalyticsEvent.Create("Test").Parameter("a", 1).DontLogTo("unity"));
+        TestBoot.Get<IAnalyticsService>().LogEvent(AnalyticsEvent.Create("Test").Parameter("a", 1).DontLogTo("unity"));
         Assert.Contains("[firebase] event Test {a=1}", TestBoot.Output.ToString());
         Assert.DoesNotContain("[unity-analytics] event Test", TestBoot.Output.ToString());
     }
@@ -100,12 +94,12 @@ public class ServicesTests
     public void RemoteConfigKeepsTheLocalValuesOfEveryConfig()
     {
         TestBoot.Boot();
-        var names = Get<ConfigModel>().GetAllConfigs().Select(c => c.GetType().Name).ToList();
+        var names = TestBoot.Get<ConfigModel>().GetAllConfigs().Select(c => c.GetType().Name).ToList();
         foreach (var name in new[] { "AdsConfig", "CrossPromoConfig", "LocalNotificationsConfig", "LocalizationConfig", "IAPConfig", "SpinConfig" })
             Assert.Contains(name, names);
 
         Assert.Contains("[firebase] remote config fetch: nothing new", TestBoot.Run("wait 301"));
-        var ads = Get<ConfigModel>().GetConfig<PrineRex.Ads.AdsConfig>();
+        var ads = TestBoot.Get<ConfigModel>().GetConfig<PrineRex.Ads.AdsConfig>();
         Assert.Equal((2, 30f), (ads.levelsBetweenAds, ads.timeBetweenAds));
 
         // A remote JSON overwrites only the fields it names.
@@ -125,11 +119,11 @@ public class ServicesTests
 
             CultureInfo.CurrentCulture = new CultureInfo("fr-FR");
             TestBoot.Boot();
-            var model = Get<LocalizationModel>();
+            var model = TestBoot.Get<LocalizationModel>();
             Assert.Equal("WELCOME", model.GetString("IDS_LEVEL_PACK_WELCOME"));
             Assert.Equal("none", model.GetString("IDS_MISSING", "none"));
 
-            Get<LocalizationConfig>().overrideLanguage = Language.AR;
+            TestBoot.Get<LocalizationConfig>().overrideLanguage = Language.AR;
             Assert.Equal(ArabicSupport.ArabicFixer.Fix("مرحبا") + Environment.NewLine, model.GetString("IDS_LEVEL_PACK_WELCOME"));
         }
         finally

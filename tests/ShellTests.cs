@@ -8,7 +8,6 @@ public class ShellTests
 
     static string Show(string path) => TestBoot.Run("show " + path);
 
-    static T Get<T>() => ((strange.extensions.context.impl.Context)strange.extensions.context.impl.Context.firstContext).injectionBinder.GetInstance<T>();
 
     /// <summary>Process-wide statics that a real app starts fresh with: the quitting flag of the
     /// coroutine singleton and the back key's polling coroutine.</summary>
@@ -50,7 +49,7 @@ public class ShellTests
     {
         TestBoot.Boot();
         var shown = new System.Collections.Generic.List<PrineRex.Tab.TabType>();
-        Get<PrineRex.Tab.TabShownSignal>().AddListener(shown.Add);
+        TestBoot.Get<PrineRex.Tab.TabShownSignal>().AddListener(shown.Add);
         foreach (var tab in new[] { "LevelPacks", "Marketplace", "Skins", "Gameplay" })
         {
             string printed = TestBoot.Run("click TabBar/" + tab, "wait 0.5");

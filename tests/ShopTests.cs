@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using PrineRex.Economy;
 using PrineRex.Spin;
@@ -10,18 +9,8 @@ using Xunit;
 /// <summary>Issue 7: spin wheel, skins and marketplace.</summary>
 public class ShopTests
 {
-    static T Get<T>() => ((strange.extensions.context.impl.Context)strange.extensions.context.impl.Context.firstContext).injectionBinder.GetInstance<T>();
 
     static int Coins => PlayerPrefs.GetInt("Economy.Currency");
-
-    /// <summary>Boots Main on a save holding the given PlayerPrefs entries (key, kind "i" or "s", value).</summary>
-    static void BootWithSave(params (string key, string kind, string value)[] prefs)
-    {
-        string path = Path.Combine(Path.GetTempPath(), "shop-" + Guid.NewGuid().ToString("N") + ".prefs");
-        File.WriteAllText(path, System.Text.Json.JsonSerializer.Serialize(prefs.ToDictionary(p => p.key, p => new[] { p.kind, p.value })));
-        Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", path);
-        TestBoot.Boot("Main", keepPrefs: true);
-    }
 
     const string FirstLevelDone = "{\"packs\":[{\"isUnlocked\":true,\"rewardClaimed\":false,\"levels\":[{\"rewardStarsClaimed\":1,\"stars\":1},"
         + "{\"rewardStarsClaimed\":0,\"stars\":-1},{\"rewardStarsClaimed\":0,\"stars\":-1}]}]}";
@@ -47,7 +36,7 @@ public class ShopTests
     [Fact]
     public void TheLevelSpinOnTheResultWindowOpensTheWheelThatPaysItsPrize()
     {
-        BootWithSave(("LevelPacks.Save", "s", FirstLevelDone), ("Economy.Currency", "i", "100"));
+        TestBoot.BootWithSave(("LevelPacks.Save", FirstLevelDone), ("Economy.Currency", 100));
         TestBoot.Run("wait 1", "click UI/Hints", "wait 1");
         TestBoot.TurnHintedTiles();
         TestBoot.Run("wait 5");
@@ -66,7 +55,7 @@ public class ShopTests
         TestBoot.Boot();
         Assert.Contains("NoCurrencyWindow", TestBoot.Run("wait 1", "click TabBar/Skins", Night, "wait 1", "show Windows"));
 
-        BootWithSave(("Economy.Currency", "i", "100"));
+        TestBoot.BootWithSave(("Economy.Currency", 100));
         TestBoot.Run("wait 1");
         var badge = EngineHost.Find("TabBar/Skins/Badge").GetComponent<TabNotification>();
         Assert.True(badge.IsActive);
@@ -93,8 +82,8 @@ public class ShopTests
         // The coin pack and special offer buttons hide themselves on start, so the test makes their mediators' call.
         int from = TestBoot.Output.GetStringBuilder().Length;
         PrineRex.Analytics.AnalyticsDataHelper.iapSource = PrineRex.Analytics.IAPSource.Marketplace;
-        Get<PrineRex.IAP.IAPModel>().PurchaseProduct("coins_small");
-        Get<PrineRex.IAP.IAPModel>().PurchaseProduct("special_offer");
+        TestBoot.Get<PrineRex.IAP.IAPModel>().PurchaseProduct("coins_small");
+        TestBoot.Get<PrineRex.IAP.IAPModel>().PurchaseProduct("special_offer");
         TestBoot.Run("wait 1");
         var bought = TestBoot.Output.ToString().Substring(from);
         Assert.Contains("PurchaseFail {source=Marketplace, productID=coins_small}", bought);
@@ -106,13 +95,13 @@ public class ShopTests
     public void SpinPrizesFollowTheScriptedIndicesThenTheWeights()
     {
         TestBoot.Boot();
-        var spin = Get<SpinModel>();
-        var config = Get<SpinConfig>();
+        var spin = TestBoot.Get<SpinModel>();
+        var config = TestBoot.Get<SpinConfig>();
         Assert.Equal(3, spin.GetPrizeIndex(false));
 
-        BootWithSave(("Spin.PrizesCollected", "i", "1"));
-        spin = Get<SpinModel>();
-        config = Get<SpinConfig>();
+        TestBoot.BootWithSave(("Spin.PrizesCollected", 1));
+        spin = TestBoot.Get<SpinModel>();
+        config = TestBoot.Get<SpinConfig>();
         config.prizes[5].weight = 0;
         var counts = new int[6];
         for (int i = 0; i < 10000; i++) counts[spin.GetPrizeIndex(false)]++;
@@ -128,7 +117,7 @@ public class ShopTests
     public void RewardedCoinsWaitTheirCooldownAfterAClaim()
     {
         TestBoot.Boot();
-        var economy = Get<EconomyModel>();
+        var economy = TestBoot.Get<EconomyModel>();
         Assert.Equal(0f, economy.RewardedTimeRemaining);
         TestBoot.Run("click TabBar/Marketplace", "click Tabs/Marketplace/RewardedCoins");
         Assert.InRange(economy.RewardedTimeRemaining, 295f, 300f);
@@ -139,8 +128,8 @@ public class ShopTests
         Assert.Equal(25, Coins);
 
         string claimedLongAgo = DateTime.Now.AddSeconds(-301).ToFileTimeUtc().ToString();
-        BootWithSave(("Economy.IsNew", "i", "0"), ("Economy.RewardedCurrencyTimestamp", "s", claimedLongAgo), ("Economy.Currency", "i", "25"));
-        Assert.Equal(0f, Get<EconomyModel>().RewardedTimeRemaining);
+        TestBoot.BootWithSave(("Economy.IsNew", 0), ("Economy.RewardedCurrencyTimestamp", claimedLongAgo), ("Economy.Currency", 25));
+        Assert.Equal(0f, TestBoot.Get<EconomyModel>().RewardedTimeRemaining);
         TestBoot.Run("click TabBar/Marketplace", "click Tabs/Marketplace/RewardedCoins");
         Assert.Equal(50, Coins);
     }

@@ -16,7 +16,7 @@ static class TestBoot
     public static void Boot(string scene = "Main", bool keepPrefs = false)
     {
         if (!keepPrefs)
-            Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Path.Combine(Path.GetTempPath(), "tests-" + Guid.NewGuid().ToString("N") + ".prefs"));
+            FreshPrefs();
         Output = new StringWriter();
         Console.SetOut(Output);
         EngineHost.Reset();
@@ -24,6 +24,22 @@ static class TestBoot
         Program.RegisterScenes();
         EngineHost.Boot(scene);
     }
+
+    static void FreshPrefs() => Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Path.Combine(Path.GetTempPath(), "tests-" + Guid.NewGuid().ToString("N") + ".prefs"));
+
+    /// <summary>Boots Main on a fresh save holding these PlayerPrefs values (an int or a string each), as an earlier run left them.</summary>
+    public static void BootWithSave(params (string key, object value)[] prefs)
+    {
+        FreshPrefs();
+        EngineHost.Reset();
+        foreach (var (key, value) in prefs)
+            if (value is int number) PlayerPrefs.SetInt(key, number);
+            else PlayerPrefs.SetString(key, (string)value);
+        Boot("Main", keepPrefs: true);
+    }
+
+    /// <summary>An instance from the running program's context, as its modules get one.</summary>
+    public static T Get<T>() => ((strange.extensions.context.impl.Context)strange.extensions.context.impl.Context.firstContext).injectionBinder.GetInstance<T>();
 
     /// <summary>The program's static fields as a new process has them, taken when the test assembly loads.</summary>
     static readonly List<(FieldInfo field, object value)> initialStatics = Snapshot();
