@@ -44,7 +44,7 @@ public class ColorConfigProvider : ProtectedSingleton<ColorConfigProvider>
 	{
 		for (int i = 0; i < colorConfigContainer.laserColorConfigs.Count; i++)
 		{
-			if (TApi.currentSkin.Count > 1 && colorConfigContainer.laserColorConfigs[i].name == TApi.currentSkin[1])
+			if (colorConfigContainer.laserColorConfigs[i].name == TApi.currentSkin[1])
 			{
 				laserIndex = i;
 				return;

@@ -30,7 +30,10 @@ namespace PrineRex.Api
 		/// -1, -1 means no level has been set yet.
 		/// </summary>
 		public static Tuple<int, int> currentLevel = new Tuple<int, int>(-1, -1);
-		public static List<string> currentSkin = new List<string>() {"default"};
+		/// <summary>
+		/// The active skin of each skin category (background, lasers), as SetTApiCurrentSkinCommand sets it.
+		/// </summary>
+		public static List<string> currentSkin = new List<string>() {"default", "default"};
 		
 		/// <summary>
 		/// Must run before PlaySfx, SFXGroup or GetLocalization, since they use these fields with
