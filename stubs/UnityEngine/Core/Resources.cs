@@ -199,8 +199,12 @@ namespace UnityEngine
             try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null); }
         }
 
+        static List<Assembly> s_Assemblies;
+
+        // Found once: the program's assemblies do not change while it runs.
         static List<Assembly> Assemblies()
         {
+            if (s_Assemblies != null) return s_Assemblies;
             var seen = AppDomain.CurrentDomain.GetAssemblies().ToList();
             // As a built player does, the game's assemblies beside the program count too, even those the start does not reference.
             foreach (string file in Directory.GetFiles(AppContext.BaseDirectory, "*.dll"))
@@ -216,7 +220,7 @@ namespace UnityEngine
                     if (seen.Any(a => a.GetName().Name == r.Name)) continue;
                     try { seen.Add(Assembly.Load(r)); } catch (Exception) { }
                 }
-            return seen;
+            return s_Assemblies = seen;
         }
 
         internal static void Clear() { s_Cache.Clear(); s_Root = null; }
