@@ -38,7 +38,7 @@ public class GameplayTests
     public void PlayingTheFirstLevelWinsItAndSavesTheStars()
     {
         Boot();
-        var start = TestBoot.Run("wait 1", "show Level", "show UI");
+        var start = TestBoot.Run("wait 1", "show Level", "show Tabs/Gameplay/UI");
         Assert.Contains("LevelNumber \"1-1\"", start);
         Assert.Contains("Beam 2 S", start);
         Assert.Contains("Hint", start);
@@ -50,13 +50,18 @@ public class GameplayTests
         Assert.DoesNotContain("Beam 2 S", move);
         Assert.DoesNotContain("Hint", move);
 
-        var result = TestBoot.Run("wait 5", "show Windows");
-        Assert.Contains("stars=1", result);
-        Assert.Contains("ResultWindow", result);
+        // After the win the buttons give way to the tap-anywhere object, which opens the result window at once, and only one.
+        var won = TestBoot.Run("wait 1.5", "show Tabs/Gameplay/UI");
+        Assert.Contains("stars=1", won);
+        Assert.Contains("TapAnywhere", won);
+        Assert.DoesNotContain("Restart", won);
+        Assert.Contains("ResultWindow", TestBoot.Run("click Tabs/Gameplay/UI/TapAnywhere", "show Windows"));
+        TestBoot.Run("wait 3");
+        Assert.Single(UnityEngine.Object.FindObjectsOfType<PrineRex.Result.ResultWindow>());
         Assert.Contains("\"stars\":1", PlayerPrefs.GetString("LevelPacks.Save"));
 
         TestBoot.Boot("Main", keepPrefs: true);
-        Assert.Contains("LevelNumber \"1-2\"", TestBoot.Run("wait 1", "show UI"));
+        Assert.Contains("LevelNumber \"1-2\"", TestBoot.Run("wait 1", "show Tabs/Gameplay/UI"));
     }
 
     [Fact]
@@ -64,7 +69,7 @@ public class GameplayTests
     {
         Boot();
         TestBoot.Run("wait 1", "click Level/Tile 1");
-        var restart = TestBoot.Run("click UI/Restart", "wait 1", "show Level");
+        var restart = TestBoot.Run("click Tabs/Gameplay/UI/Buttons/Restart", "wait 1", "show Level");
         Assert.Contains("GameStart", restart);
         Assert.Contains("levelID=0", restart);
         Assert.Contains("Beam 2 S", restart);
@@ -75,7 +80,7 @@ public class GameplayTests
     {
         Boot();
         TestBoot.Run("wait 1", "click Level/Tile 2", "wait 5");
-        var next = TestBoot.Run("click " + PathOf<PrineRex.Result.ResultContinueButton>(), "wait 1", "show UI");
+        var next = TestBoot.Run("click " + PathOf<PrineRex.Result.ResultContinueButton>(), "wait 1", "show Tabs/Gameplay/UI");
         Assert.Contains("LevelNumber \"1-2\"", next);
         Assert.Contains("Tile", TestBoot.Run("show Level"));
     }
@@ -84,12 +89,12 @@ public class GameplayTests
     public void HintsChargeCoinsOrOpenTheNoCoinsWindow()
     {
         BootWithSave(1, 100);
-        Assert.Contains("LevelNumber \"1-2\"", TestBoot.Run("show UI", "click UI/Hints", "wait 1"));
+        Assert.Contains("LevelNumber \"1-2\"", TestBoot.Run("show Tabs/Gameplay/UI", "click Tabs/Gameplay/UI/Buttons/Hints", "wait 1"));
         Assert.Equal(90, Coins);
         Assert.Contains("Hint", TestBoot.Run("show Level"));
 
         BootWithSave(1, 0);
-        Assert.Contains("NoCurrencyWindow", TestBoot.Run("click UI/Hints", "wait 1", "show Windows"));
+        Assert.Contains("NoCurrencyWindow", TestBoot.Run("click Tabs/Gameplay/UI/Buttons/Hints", "wait 1", "show Windows"));
         Assert.DoesNotContain("Hint", TestBoot.Run("show Level"));
         Assert.Equal(0, Coins);
     }
@@ -126,7 +131,7 @@ public class GameplayTests
         BootWithSave(2, 0, pack: 1);
         string Shown() => string.Join(",", UnityEngine.Object.FindObjectsOfType<PrineRex.Gameplay.UI.GameplayStar>()
             .Select(s => s.GetComponentInChildren<UnityEngine.UI.Image>().sprite?.name));
-        Assert.Contains("LevelNumber \"2-3\"", TestBoot.Run("show UI"));
+        Assert.Contains("LevelNumber \"2-3\"", TestBoot.Run("show Tabs/Gameplay/UI"));
         Assert.Equal("StarOn,StarOn", Shown());
         TestBoot.Run("click Level/Tile 1", "wait 1");
         Assert.Equal("StarOn,StarOff", Shown());

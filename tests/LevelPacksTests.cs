@@ -32,7 +32,7 @@ public class LevelPacksTests
     /// <summary>Wins the loaded level as a player would: hints on, then each hinted tile turned until none is left.</summary>
     static void WinWithHints()
     {
-        TestBoot.Run("click UI/Hints", "wait 1");
+        TestBoot.Run("click Tabs/Gameplay/UI/Buttons/Hints", "wait 1");
         TestBoot.TurnHintedTiles();
         TestBoot.Run("wait 8");
     }
@@ -54,7 +54,7 @@ public class LevelPacksTests
         var pack = TestBoot.Run("click Tabs/LevelPacks/List/Content/2", "wait 1", "show Tabs/LevelPacks/Pack");
         Assert.Contains("LevelButton(Clone) #2", pack);
         Assert.Contains("Number \"3\"", pack);
-        Assert.Contains("LevelNumber \"1-1\"", TestBoot.Run("click Tabs/LevelPacks/Pack/Buttons/Content/0", "wait 2", "show UI"));
+        Assert.Contains("LevelNumber \"1-1\"", TestBoot.Run("click Tabs/LevelPacks/Pack/Buttons/Content/0", "wait 2", "show Tabs/Gameplay/UI"));
         Assert.Contains("to=Gameplay", TestBoot.Output.ToString());
     }
 
@@ -65,7 +65,7 @@ public class LevelPacksTests
         var window = TestBoot.Run("click TabBar/LevelPacks", "click Tabs/LevelPacks/List/Content/1", "wait 1", "show " + Locked);
         Assert.Contains("Title \"(II) 初学者\"", window);
         Assert.Contains("Price \"50\"", window);
-        var unlock = TestBoot.Run("click " + Locked + "/Unlock", "wait 2", "show Windows", "show UI");
+        var unlock = TestBoot.Run("click " + Locked + "/Unlock", "wait 2", "show Windows", "show Tabs/Gameplay/UI");
         Assert.Contains("source=Currency", unlock);
         Assert.DoesNotContain("LevelPackLockedWindow", unlock);
         Assert.Contains("LevelNumber \"2-1\"", unlock);
@@ -109,7 +109,7 @@ public class LevelPacksTests
         TestBoot.Run("click " + Result + "/ContinueVariant/Continue", "wait 6");
         Assert.Contains("Amount \"x 25\"", TestBoot.Run("show " + Reward));
         Assert.Equal(120, Coins); // 100 - 10 for the hint + 5 for the star + 25
-        var doubled = TestBoot.Run("click " + Reward + "/Double", "wait 3", "show Windows", "show UI");
+        var doubled = TestBoot.Run("click " + Reward + "/Double", "wait 3", "show Windows", "show Tabs/Gameplay/UI");
         Assert.Contains("result=Finished", doubled);
         Assert.DoesNotContain("LevelPackRewardWindow", doubled);
         Assert.Contains("LevelNumber \"2-1\"", doubled);
@@ -118,7 +118,7 @@ public class LevelPacksTests
         BootWithPacks(100, Pack(true, 1, 1, -1));
         WinWithHints();
         TestBoot.Run("click " + Result + "/ContinueVariant/Continue", "wait 6");
-        var next = TestBoot.Run("click " + Reward + "/Continue", "wait 3", "show Windows", "show UI");
+        var next = TestBoot.Run("click " + Reward + "/Continue", "wait 3", "show Windows", "show Tabs/Gameplay/UI");
         Assert.DoesNotContain("LevelPackRewardWindow", next);
         Assert.Contains("LevelNumber \"2-1\"", next);
         Assert.Equal(120, Coins);
@@ -146,7 +146,7 @@ public class LevelPacksTests
         Assert.False(PlayerPrefs.HasKey("Economy.Save"));
         Assert.Contains("Coins \"300\"", TestBoot.Run("show TopBar"));
         Assert.True(PackUnlocked(1));
-        Assert.Contains("LevelNumber \"2-2\"", TestBoot.Run("show UI"));
+        Assert.Contains("LevelNumber \"2-2\"", TestBoot.Run("show Tabs/Gameplay/UI"));
         Assert.Contains("Count \"1/4\"", TestBoot.Run("show Tabs/LevelPacks/List/Content/1"));
         Assert.Equal("{\"unlockedSkins\":[\"neon\"],\"activeSkins\":[\"default\",\"neon\"]}", PlayerPrefs.GetString("Skins.Save"));
         Assert.Contains("On \"ON\"", TestBoot.Run("show Tabs/Skins/Shop/Scroll/Content/1/Items/1"));

@@ -30,7 +30,16 @@ public class ShellTests
         Assert.True(Shown("Gameplay"));
         Assert.False(Shown("LevelPacks"));
         Assert.Contains("GameStart {packID=0, levelID=0", TestBoot.Run("wait 4"));
-        Assert.Contains("LevelNumber \"1-1\"", Show("UI"));
+        Assert.Contains("LevelNumber \"1-1\"", Show("Tabs/Gameplay/UI"));
+        var gameplayCamera = Object.FindObjectOfType<PrineRex.Gameplay.GameplayCamera>();
+        Assert.True(gameplayCamera.GetComponent<Camera>().enabled);
+        Assert.Same(gameplayCamera.RenderTexture, EngineHost.Find("Tabs/Gameplay").GetComponent<UnityEngine.UI.RawImage>().texture);
+
+        // The Marketplace badge: the rewarded coins are ready, then neither they nor the daily spin, then the daily spin is free.
+        Assert.Contains("Badge", Show("TabBar/Marketplace"));
+        TestBoot.Run("click TabBar/Marketplace", "click Tabs/Marketplace/RewardedCoins", "wait 1");
+        Assert.DoesNotContain("Badge", Show("TabBar/Marketplace"));
+        Assert.Contains("Badge", TestBoot.Run("wait 20", "show TabBar/Marketplace"));
     }
 
     [Fact]
@@ -48,8 +57,11 @@ public class ShellTests
     public void TabTogglesShowTheirTabs()
     {
         TestBoot.Boot();
+        TestBoot.Run("wait 4");
         var shown = new System.Collections.Generic.List<PrineRex.Tab.TabType>();
         TestBoot.Get<PrineRex.Tab.TabShownSignal>().AddListener(shown.Add);
+        var gameplayCamera = Object.FindObjectOfType<PrineRex.Gameplay.GameplayCamera>().GetComponent<Camera>();
+        var frameworkCamera = EngineHost.Find("Camera").GetComponent<Camera>();
         foreach (var tab in new[] { "LevelPacks", "Marketplace", "Skins", "Gameplay" })
         {
             string printed = TestBoot.Run("click TabBar/" + tab, "wait 0.5");
@@ -58,6 +70,10 @@ public class ShellTests
             Assert.True(Shown(tab));
             foreach (var other in new[] { "Gameplay", "LevelPacks", "Marketplace", "Skins" })
                 if (other != tab) Assert.False(Shown(other));
+            bool gameplay = tab == "Gameplay";
+            Assert.Equal(gameplay, gameplayCamera.enabled);
+            Assert.Equal(gameplay, frameworkCamera.backgroundColor == Color.black);
+            Assert.Equal(gameplay ? 1f : 0f, EngineHost.Find("Tabs/Gameplay/UI/Buttons").transform.localScale.x);
         }
     }
 
@@ -100,6 +116,7 @@ public class ShellTests
     {
         TestBoot.Boot();
         Assert.Contains("AsyncLoaderWindow", Show("Windows"));
+        Assert.Equal(1f, EngineHost.Find("Windows/AsyncLoaderWindow(Clone)").GetComponent<CanvasGroup>().alpha);
         TestBoot.Run("wait 4");
         Assert.DoesNotContain("AsyncLoaderWindow", Show("Windows"));
     }

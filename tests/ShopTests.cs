@@ -37,7 +37,7 @@ public class ShopTests
     public void TheLevelSpinOnTheResultWindowOpensTheWheelThatPaysItsPrize()
     {
         TestBoot.BootWithSave(("LevelPacks.Save", FirstLevelDone), ("Economy.Currency", 100));
-        TestBoot.Run("wait 1", "click UI/Hints", "wait 1");
+        TestBoot.Run("wait 1", "click Tabs/Gameplay/UI/Buttons/Hints", "wait 1");
         TestBoot.TurnHintedTiles();
         TestBoot.Run("wait 5");
         int before = Coins;

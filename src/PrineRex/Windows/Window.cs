@@ -33,18 +33,25 @@ namespace PrineRex.Windows {
     internal WindowModel windowModel;
 
     /// <summary>
-    /// Puts the window on top of the open ones after delay seconds. WindowFactory sets the model.
+    /// Puts the window on top of the open ones with its animation. WindowFactory sets the model.
     /// </summary>
-    public void Show(float delay = 0f) {
-      windowModel.Show(this, delay);
+    public void Show() {
+      windowModel.Show(this, true);
+    }
+
+    /// <summary>
+    /// A zero duration shows the window at once, with no fade-in.
+    /// </summary>
+    public void Show(float duration) {
+      windowModel.Show(this, duration > 0f);
     }
 
     /// <summary>
     /// OnShow runs as soon as the animation starts, not when it ends.
     /// </summary>
-    internal float AnimateShow() {
+    internal float AnimateShow(bool animate) {
       TryInitialize();
-      var duration = animation.Show();
+      var duration = animate ? animation.Show() : 0f;
       OnShow();
       return duration;
     }

@@ -53,21 +53,11 @@ namespace PrineRex.Windows {
       CoroutineManager.StartCoroutine(DestroyAfter(window, duration));
     }
 
-    internal void Show(Window window, float delay) {
-      if (delay > 0) {
-        CoroutineManager.StartCoroutine(ShowAfter(window, delay));
-        return;
-      }
-
+    internal void Show(Window window, bool animate) {
       windows.Add(window);
-      window.AnimateShow();
+      window.AnimateShow(animate);
       fade.Refresh(windows.Count, window);
       windowShown.Dispatch(window);
-    }
-
-    private IEnumerator ShowAfter(Window window, float delay) {
-      yield return new WaitForSeconds(delay);
-      if (window != null) Show(window, 0);
     }
 
     private IEnumerator DestroyAfter(Window window, float duration) {
