@@ -42,7 +42,7 @@ public class ServicesTests
     }
 
     [Fact]
-    public void DeepLinksRecordTheDefaultInstallOriginAndLogIt()
+    public void DeepLinksRecordTheFirstInstallOriginFromALinkOrTheDefaultAndLogIt()
     {
         TestBoot.Boot();
         string printed = TestBoot.Output + TestBoot.Run("wait 11");
@@ -51,6 +51,25 @@ public class ServicesTests
         Assert.Contains("[firebase] user property UA_Source=default", printed);
         Assert.Contains("[unity-analytics] event DeepLinkInit {installOrigin=default, UA_Source=default}", printed);
         Assert.Equal("default", PlayerPrefs.GetString("DeepLinks.InstallOrigin"));
+
+        try
+        {
+            Environment.SetEnvironmentVariable("FACEBOOK_DEFERRED_APP_LINK", "https://example.com/app?origin=summer_ads&x=1");
+            TestBoot.Boot();
+            printed = TestBoot.Output + TestBoot.Run("wait 11");
+            Assert.Contains("[firebase] event DeepLinkCLick {origin=summer_ads}", printed);
+            Assert.Contains("[unity-analytics] event DeepLinkInit {installOrigin=summer_ads, UA_Source=summer_ads}", printed);
+            Assert.Equal("summer_ads", PlayerPrefs.GetString("DeepLinks.InstallOrigin"));
+
+            // A later run's link is still reported, but the first origin is kept.
+            Environment.SetEnvironmentVariable("FACEBOOK_DEFERRED_APP_LINK", "https://example.com/app?origin=winter_promo");
+            TestBoot.Boot("Main", keepPrefs: true);
+            printed = TestBoot.Output + TestBoot.Run("wait 11");
+            Assert.Contains("[firebase] event DeepLinkCLick {origin=winter_promo}", printed);
+            Assert.Contains("[unity-analytics] event DeepLinkInit {installOrigin=summer_ads, UA_Source=summer_ads}", printed);
+            Assert.Equal("summer_ads", PlayerPrefs.GetString("DeepLinks.InstallOrigin"));
+        }
+        finally { Environment.SetEnvironmentVariable("FACEBOOK_DEFERRED_APP_LINK", null); }
     }
 
     [Fact]

@@ -1,6 +1,7 @@
 // Stand-in for the UTNotifications plugin (Manager, ReceivedNotification, Settings, and the SampleUtils of its
 // sample scripts): scheduled local notifications are kept in memory and printed when scheduled or cancelled;
-// nothing is delivered, and a click happens only when a test calls Click. As in the plugin, the Manager is a component on its own object kept across
+// nothing is delivered; a click is reported when a test calls Click, and once, on the frame after the first Initialize,
+// for the id in NOTIFICATION_OPENED_ID (the notification the program was opened from). As in the plugin, the Manager is a component on its own object kept across
 // scenes ("UTNotificationsManager"), made on first use, so a fresh engine has a fresh, uninitialized manager.
 using System;
 using System.Collections.Generic;
@@ -42,10 +43,20 @@ namespace UTNotifications
 
         public bool Initialize(bool willHandleReceivedNotifications, int startId = 0, bool incrementalId = false)
         {
+            bool first = !Initialized;
             Initialized = true;
             Debug.Log("[notifications] initialized");
             OnInitialized?.Invoke();
+            if (first && int.TryParse(Environment.GetEnvironmentVariable("NOTIFICATION_OPENED_ID"), out int id))
+                opened = id;
             return true;
+        }
+
+        int? opened;
+
+        void Update()
+        {
+            if (opened is int id) { opened = null; Click(id); }
         }
 
         public void ScheduleNotification(DateTime triggerDateTime, string title, string text, int id)

@@ -141,6 +141,9 @@ namespace UnityEngine
             var target = Active(path.Trim('"'));
             if (!CanvasGroup.Allows(target.transform, g => g.blocksRaycasts))
                 throw new CommandError($"'{path}' takes no clicks: a CanvasGroup at or above it has blocksRaycasts off");
+            for (var t = target.transform; t != null; t = t.parent)
+                if (t.gameObject.m_Components.Any(c => (c is Canvas || c is UI.GraphicRaycaster) && !((Behaviour)c).enabled))
+                    throw new CommandError($"'{path}' takes no clicks: a Canvas or GraphicRaycaster at or above it is disabled");
             var p = target.transform.position;
             var data = new PointerEventData(EventSystem.current)
             {
@@ -226,12 +229,13 @@ namespace UnityEngine
             foreach (var go in tops) ShowNode(go, 0, "");
         }
 
-        // Not on the screen: under a disabled Canvas, or scaled to nothing.
+        // Not on the screen: under a disabled Canvas, under a CanvasGroup whose alpha is 0, or scaled to nothing.
         static bool Undrawn(GameObject go)
         {
             var canvas = go.GetComponent<Canvas>();
+            var group = go.GetComponent<CanvasGroup>();
             Vector3 scale = go.transform.localScale;
-            return (canvas != null && !canvas.enabled) || scale.x == 0 || scale.y == 0;
+            return (canvas != null && !canvas.enabled) || (group != null && group.enabled && group.alpha <= 0f) || scale.x == 0 || scale.y == 0;
         }
 
         static void ShowNode(GameObject go, int depth, string suffix)

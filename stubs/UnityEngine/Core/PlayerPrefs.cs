@@ -20,7 +20,8 @@ namespace UnityEngine
             {
                 if (s_Values != null) return s_Values;
                 string p = FilePath;
-                s_Values = File.Exists(p) ? JsonSerializer.Deserialize<Dictionary<string, string[]>>(File.ReadAllText(p)) : null;
+                string text = File.Exists(p) ? File.ReadAllText(p) : "";
+                s_Values = text.Trim().Length > 0 ? JsonSerializer.Deserialize<Dictionary<string, string[]>>(text) : null;
                 return s_Values ??= new Dictionary<string, string[]>();
             }
         }
