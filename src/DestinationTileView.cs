@@ -118,6 +118,12 @@ public class DestinationTileView : TileView
 		material.DOKill(complete);
 	}
 
+	private void OnDestroy()
+	{
+		// The tile's own material copy goes with the tile.
+		Destroy(material);
+	}
+
 	/// <summary>
 	/// Exact comparison works because _Fill is only ever tweened to or set to exactly 1.
 	/// </summary>

@@ -17,12 +17,12 @@ public class GameplayTutorialText : MonoBehaviour
 	public void Show()
 	{
 		gameObject.SetActive(true);
+		text.DOKill();
 		text.DOFade(0.75f,0.3f);
 	}
 
 	public void Hide()
 	{
-		text.DOFade(0f,0.3f);
-		gameObject.SetActive(false);
+		text.DOFade(0f,0.3f).OnComplete(() => gameObject.SetActive(false));
 	}
 }

@@ -425,9 +425,9 @@ public class LevelGenerator
 
                     if (teleportAvailable.Count == 0)
                     {
-                        // With no partner cell the invoker becomes a destination; the teleport
-                        // tile already added stays in place.
-                        FinishPath(invoker);
+                        // With no partner cell the teleport tile becomes a destination, which
+                        // flags the level for rejection.
+                        FinishPath(tileModel);
                         return;
                     }
 

@@ -61,7 +61,8 @@ public class LevelGeneratorWrapper : AbstractLevelGeneratorWrapper
 
     public static void GenerateLevel(int levelNumber, int parametersID = 0)
     {
-        // Initialized once; the coroutine then reuses this state for every seed it tries.
+        // Initialized for the first seeds; the coroutine initializes again after each yield, since
+        // another request may have re-initialized the shared generator in between.
         Instance.levelGenerator.Initialize(Instance.GetParameters(parametersID));
 
         Instance.StartCoroutine(Instance.GenerateCoroutine(levelNumber, Instance.GetParameters(parametersID)));
@@ -91,6 +92,7 @@ public class LevelGeneratorWrapper : AbstractLevelGeneratorWrapper
             {
                 generationCountInFrame = 0;
                 yield return 0;
+                levelGenerator.Initialize(parameters);
             }
         }
 

@@ -32,9 +32,9 @@ public class LevelViewFactory : Singleton<LevelViewFactory> {
             var scaleRealFieldToCell = realFieldSize.first.y / ortho;
             var scaleRealFieldToCell2 = realFieldSize.first.x / camHalfWidth;
 
-            // If either axis overflows, the scale comes from the tighter axis, and the result
-            // still cannot exceed scaleCap.
-            if (scaleRealFieldToCell > scaleHeightToSafeArea || scaleRealFieldToCell2 > scaleWidthToSafeArea) {
+            // If either axis overflows at scaleCap, the scale comes from the tighter axis, and the
+            // result still cannot exceed scaleCap.
+            if (scaleRealFieldToCell * cappedScaleValue > scaleHeightToSafeArea || scaleRealFieldToCell2 * cappedScaleValue > scaleWidthToSafeArea) {
                 var scaleHeight = scaleWidthToSafeArea / scaleRealFieldToCell2;
                 var scaleWidth = scaleHeightToSafeArea / scaleRealFieldToCell;
                 cappedScaleValue = Mathf.Min(scaleHeight, scaleWidth, cappedScaleValue);

@@ -25,6 +25,28 @@ public class LevelTests
         Assert.Equal(described, Describe(LevelGeneratorWrapper.GeneratePrebakedLevel(seed, 0)));
         Assert.NotEmpty(found.sourceTiles);
         Assert.NotEmpty(found.destinationTiles);
+
+        // Level 9's search with parameters 1 runs over two frames; a request with parameters 0
+        // starting meanwhile must not change what it generates.
+        var seeds = new System.Collections.Generic.List<(int parameters, int seed)>();
+        PrineRex.LevelBaker.AbstractLevelGeneratorWrapper.SeedFound = (parameters, s, stars) => seeds.Add((parameters, s));
+        LevelGeneratorWrapper.GenerateLevel(9, 1);
+        LevelGeneratorWrapper.GenerateLevel(9, 0);
+        EngineHost.Frames(10);
+        Assert.Equal(2, seeds.Count);
+        Assert.All(seeds, f => Assert.NotNull(LevelGeneratorWrapper.GeneratePrebakedLevel(f.seed, f.parameters)));
+    }
+
+    [Fact]
+    public void TheBoardIsScaledUpToItsCapOnlyAsFarAsTheSafeAreaHoldsIt()
+    {
+        TestBoot.Boot("Gameplay");
+        var factory = Object.FindObjectOfType<LevelViewFactory>();
+        var level = Level(3, 3, Tile(TileType.Source, 0, 0, "E"), Tile(TileType.Destination, 2, 2));
+        Assert.Equal(1f, LevelViewFactory.CreateLevelView(level).transform.localScale.x);
+        // Three cells fill the 1080 pixel wide safe area at scale 3 (the camera is 9 units wide).
+        typeof(LevelViewFactory).GetField("scaleCap", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(factory, 5f);
+        Assert.Equal(3f, LevelViewFactory.CreateLevelView(level).transform.localScale.x, 3);
     }
 
     [Fact]

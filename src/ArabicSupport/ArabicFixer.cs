@@ -60,10 +60,10 @@ namespace ArabicSupport
             ArabicFixerTool.showTashkeel = showTashkeel;
             ArabicFixerTool.useHinduNumbers = useHinduNumbers;
 
-            // Turns "\n" into the platform newline so every line is split out and fixed on its
-            // own.
+            // Turns "\n" and "\r\n" into the platform newline so every line is split out and fixed
+            // on its own.
             if (str.Contains("\n"))
-              str = str.Replace("\n" , System.Environment.NewLine);
+              str = str.Replace("\r\n", "\n").Replace("\n" , System.Environment.NewLine);
 
             if (str.Contains(System.Environment.NewLine))
             {
