@@ -69,10 +69,17 @@ public class GameplayTests
     {
         Boot();
         TestBoot.Run("wait 1", "click Level/Tile 1");
+        var texture = UnityEngine.Object.FindObjectOfType<PrineRex.Gameplay.GameplayCamera>().RenderTexture;
         var restart = TestBoot.Run("click Tabs/Gameplay/UI/Buttons/Restart", "wait 1", "show Level");
         Assert.Contains("GameStart", restart);
         Assert.Contains("levelID=0", restart);
         Assert.Contains("Beam 2 S", restart);
+        Assert.True(texture == null); // the unloaded level's render texture is released
+
+        // With the gameplay tab gone, loading a level reaches none of its views.
+        UnityEngine.Object.Destroy(EngineHost.Find("Tabs/Gameplay"));
+        TestBoot.Get<PrineRex.Gameplay.GameplayModel>().RestartLevel();
+        Assert.DoesNotContain("Exception", TestBoot.Run("wait 1"));
     }
 
     [Fact]

@@ -59,6 +59,23 @@ public class LevelPacksTests
     }
 
     [Fact]
+    public void APackOpensWhileAnotherClosesAndAfterTheSceneIsLoadedAgain()
+    {
+        BootWithPacks(0, Pack(true, 1, 1, 1), Pack(true, 1, -1, -1));
+        var pack = TestBoot.Run("click TabBar/LevelPacks", "click Tabs/LevelPacks/List/Content/2", "wait 1",
+            "click Tabs/LevelPacks/Pack/Close", "click Tabs/LevelPacks/List/Content/1", "wait 2", "show Tabs/LevelPacks/Pack");
+        Assert.Contains("Title \"初学者\"", pack);
+        Assert.Contains("Levels \"1/3\"", pack);
+
+        foreach (var root in UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.parent == null))
+            UnityEngine.Object.Destroy(root.gameObject);
+        TestBoot.Run("wait 0.1");
+        UnityEngine.SceneManagement.SceneManager.LoadScene("Main");
+        pack = TestBoot.Run("wait 1", "click TabBar/LevelPacks", "click Tabs/LevelPacks/List/Content/2", "wait 1", "show Tabs/LevelPacks/Pack");
+        Assert.Contains("Title \"欢迎\"", pack);
+    }
+
+    [Fact]
     public void ALockedPackOpensItsWindowAndUnlocksForCoinsOrByProgress()
     {
         BootWithPacks(60, Pack(true, 1, 1, -1));
@@ -150,6 +167,9 @@ public class LevelPacksTests
         Assert.Contains("Count \"1/4\"", TestBoot.Run("show Tabs/LevelPacks/List/Content/1"));
         Assert.Equal("{\"unlockedSkins\":[\"neon\"],\"activeSkins\":[\"default\",\"neon\"]}", PlayerPrefs.GetString("Skins.Save"));
         Assert.Contains("On \"ON\"", TestBoot.Run("show Tabs/Skins/Shop/Scroll/Content/1/Items/1"));
+
+        BootWithSave(("Economy.Save", "{\"hints\":2,\"skinItems\":[\"store.neon\"]")); // cut short: the migration fails
+        Assert.True(PlayerPrefs.HasKey("Economy.Save"));
     }
 
     [Fact]
@@ -195,5 +215,8 @@ public class LevelPacksTests
         Assert.Equal(1, levels.SetLevelRewardClaimed(1, 0, 2));
         Assert.Equal(0, levels.SetLevelRewardClaimed(1, 0, 0));
         Assert.Equal(2, levels.GetLevelRewardClaimed(1, 0));
+
+        Assert.Equal(3, levels.SetLevelCompleted(1, 1, 3)); // a first completion gains every star
+        Assert.Equal(0, levels.SetLevelCompleted(1, 1, 2));
     }
 }

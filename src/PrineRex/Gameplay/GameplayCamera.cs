@@ -46,6 +46,7 @@ namespace PrineRex.Gameplay
         private void OnDestroy()
         {
             GetComponent<Camera>().targetTexture = null;
+            Destroy(texture);
         }
     }
 }

@@ -13,6 +13,11 @@ namespace PrineRex.Gameplay
             gameplayLoaded.AddListener(OnGameplayLoaded);
         }
 
+        public override void OnRemove()
+        {
+            gameplayLoaded.RemoveListener(OnGameplayLoaded);
+        }
+
         /// <summary>
         /// Each level load re-finds the gameplay camera and rebinds its texture and raycaster.
         /// </summary>

@@ -13,8 +13,7 @@ namespace PrineRex.LevelPacks
     public class LevelPackButton : TapButton
     {
         /// <summary>
-        /// Every button that has run Awake is kept in this static list; nothing here removes one,
-        /// so it lasts across scene loads.
+        /// Every button that has run Awake is kept in this static list until it is destroyed.
         /// </summary>
         private static readonly List<LevelPackButton> buttons = new List<LevelPackButton>();
 
@@ -23,6 +22,13 @@ namespace PrineRex.LevelPacks
             AddButton(this);
 
             base.Awake();
+        }
+
+        protected override void OnDestroy()
+        {
+            buttons.Remove(this);
+
+            base.OnDestroy();
         }
 
         protected override void Start()

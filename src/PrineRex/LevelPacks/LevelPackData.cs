@@ -21,7 +21,7 @@ namespace PrineRex.LevelPacks
         [UsedImplicitly] public Color color = Color.white;
 
         /// <summary>
-        /// -1 means the star sum has not been computed yet.
+        /// -1 means the star sum has not been computed since the levels last changed.
         /// </summary>
         private int totalStars = -1;
 
@@ -45,6 +45,7 @@ namespace PrineRex.LevelPacks
                 levels.Add(level);
             else
                 levels[id] = level;
+            totalStars = -1;
         }
 
         public int TotalStars

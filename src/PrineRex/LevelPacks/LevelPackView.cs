@@ -25,6 +25,7 @@ namespace PrineRex.LevelPacks {
         private bool isPackCompleted;
         private float endY;
         private readonly List<LevelButton> levelButtons = new List<LevelButton>();
+        private Sequence sequence;
 
         /// <summary>
         /// Target local Y of the show animation, half the panel's own rect height.
@@ -37,6 +38,8 @@ namespace PrineRex.LevelPacks {
             if (isShown) {
                 Hide(false);
             }
+            // A hide still running ends at once, deactivating the panel, so it cannot end this show.
+            if (sequence != null) sequence.Kill(true);
             gameObject.SetActive(true);
 
             GetComponent<CanvasGroup>().alpha = 0f;
@@ -58,7 +61,7 @@ namespace PrineRex.LevelPacks {
             var duration = animate ? GetDuration(distance) : 0f;
             var showDuration = 0.5f * duration;
 
-            var sequence = DOTween.Sequence();
+            sequence = DOTween.Sequence();
             sequence.Join(RectTransform
                           .DOLocalMoveY(startY, 0.8f * duration)
                           .SetEase(Ease.InOutQuart));
@@ -87,7 +90,9 @@ namespace PrineRex.LevelPacks {
             var distance = Mathf.Abs(startY - endY);
             var duration = animate ? GetDuration(distance) : 0f;
 
-            var sequence = DOTween.Sequence();
+            // Stops a show still running, so its tweens do not fight these.
+            if (sequence != null) sequence.Kill();
+            sequence = DOTween.Sequence();
             sequence.Join(RectTransform
                           .DOLocalMoveY(endY - 100, duration)
                           .SetEase(Ease.InOutQuart));

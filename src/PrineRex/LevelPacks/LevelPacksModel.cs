@@ -193,7 +193,7 @@ namespace PrineRex.LevelPacks
                 UnlockPack(packID + 1);
             }
 
-            return newStars - oldStars;
+            return newStars - Mathf.Max(0, oldStars);
         }
 
         public bool IsLevelCompleted(int packID, int levelID)

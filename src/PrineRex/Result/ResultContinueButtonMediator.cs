@@ -23,8 +23,8 @@ namespace PrineRex.Result
             tryShowAd.Dispatch(AdPlacement.Level);
             continueGameplay.Dispatch();
             windowModel.Hide<ResultWindow>();
-            AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            AndroidJavaObject currentActivity = jc.GetStatic<AndroidJavaObject>("currentActivity");
+            using AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            using AndroidJavaObject currentActivity = jc.GetStatic<AndroidJavaObject>("currentActivity");
             // Calls a Java method named showInters on the current activity, which must define it.
             currentActivity.Call("showInters");
         }

@@ -23,8 +23,8 @@ namespace PrineRex.Result
             tryShowAd.Dispatch(AdPlacement.Level);
             restartGameplay.Dispatch();
             windowModel.Hide<ResultWindow>();
-            AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            AndroidJavaObject currentActivity = jc.GetStatic<AndroidJavaObject>("currentActivity");
+            using AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            using AndroidJavaObject currentActivity = jc.GetStatic<AndroidJavaObject>("currentActivity");
             currentActivity.Call("showInters");
         }
     }

@@ -42,6 +42,7 @@ namespace PrineRex.Result
             {
                 windowFactory.CreateWindow<ResultWindow, ResultWindowConstructor>().Show();
             }
+            windowShown.RemoveListener(OnWindowShown);
             Release();
         }
     }

@@ -20,7 +20,7 @@ namespace PrineRex.SaveCompatibility
 
         static void Migrate()
         {
-            // The old key is deleted at the end, so the migration never runs twice.
+            // The old key is deleted at the end of a migration that succeeds, so it never runs twice.
             if (!UnityEngine.PlayerPrefs.HasKey("Economy.Save"))
                 return;
 
@@ -75,6 +75,8 @@ namespace PrineRex.SaveCompatibility
             catch (Exception e)
             {
                 Debug.LogError(e.ToString());
+                // The old save is kept, so the next start tries again.
+                return;
             }
 
             // cleanup

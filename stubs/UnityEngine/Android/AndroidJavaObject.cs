@@ -6,7 +6,7 @@ using System;
 
 namespace UnityEngine
 {
-    public class AndroidJavaObject
+    public class AndroidJavaObject : IDisposable
     {
         const string PlayerClass = "com.unity3d.player.UnityPlayer";
         const string ActivityClass = "com.unity3d.player.UnityPlayerActivity";
@@ -14,6 +14,8 @@ namespace UnityEngine
         readonly string className;
 
         public AndroidJavaObject(string className, params object[] args) { this.className = className; }
+
+        public void Dispose() { }
 
         public FieldType GetStatic<FieldType>(string fieldName)
         {

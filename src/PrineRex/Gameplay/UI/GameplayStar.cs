@@ -37,7 +37,8 @@ namespace PrineRex.Gameplay.UI
             }
             else
             {
-                // Deactivation swaps at once, with no animation.
+                // Deactivation swaps at once, with no animation, and drops a swap still pending.
+                CancelInvoke("SwapToActive");
                 SwapToInactive();
             }
 
