@@ -53,6 +53,8 @@ public class ShopTests
     {
         const string Night = "click Tabs/Skins/Shop/Scroll/Content/0/Items/1";
         TestBoot.Boot();
+        // With no coins no skin badge is due: each collapses as it loads.
+        Assert.DoesNotContain("Badge", TestBoot.Run("click TabBar/Skins", "wait 0.3", "show Tabs/Skins/Shop"));
         Assert.Contains("NoCurrencyWindow", TestBoot.Run("wait 1", "click TabBar/Skins", Night, "wait 1", "show Windows"));
 
         TestBoot.BootWithSave(("Economy.Currency", 100));
@@ -126,6 +128,9 @@ public class ShopTests
         Assert.DoesNotContain("Icon", shown);
         Assert.DoesNotContain("showVideo", TestBoot.Run("click Tabs/Marketplace/RewardedCoins"));
         Assert.Equal(25, Coins);
+        // A restart while the cooldown runs shows the button with its countdown.
+        TestBoot.Boot(keepPrefs: true);
+        Assert.Contains("Time \"", TestBoot.Run("click TabBar/Marketplace", "show Tabs/Marketplace/RewardedCoins"));
 
         string claimedLongAgo = DateTime.Now.AddSeconds(-301).ToFileTimeUtc().ToString();
         TestBoot.BootWithSave(("Economy.IsNew", 0), ("Economy.RewardedCurrencyTimestamp", claimedLongAgo), ("Economy.Currency", 25));

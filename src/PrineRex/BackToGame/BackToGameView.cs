@@ -20,6 +20,9 @@ namespace PrineRex.BackToGame
             TryCacheStartY();
             // Zero duration makes the tweens jump straight to their end values.
             float duration = !animate ? 0.0f : DURATION;
+            // Stops a hide still running, so its delayed fade-out cannot follow this fade-in.
+            RectTransform.DOKill();
+            CanvasGroup.DOKill();
             // Ease overshoot of 3 makes it bounce past its resting point.
             RectTransform.DOAnchorPosY(startY, duration).SetEase(Ease.OutBack, 3f);
             CanvasGroup.DOFade(1.0f, 0.5f * duration);

@@ -34,8 +34,7 @@ namespace PrineRex.CrossPromo
             // randomMode.
             sameForAll = new CrossPromoRandomizer.SameForAll(config, save);
             randomPerPlacement = new CrossPromoRandomizer.RandomPerPlacement(config, save);
-            // A config change reloads the images but does not call RefreshRandomizer, so the
-            // random mode chosen in Init stays in effect.
+            // A config change reloads the images and picks the randomizer again.
             config.OnChanged += OnConfigChanged;
             RefreshRandomizer();
             LoadImages();
@@ -100,6 +99,7 @@ namespace PrineRex.CrossPromo
         
         private void OnConfigChanged(AbstractConfig config)
         {
+            RefreshRandomizer();
             LoadImages();
         }
 

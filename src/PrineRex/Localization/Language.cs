@@ -90,7 +90,8 @@ namespace PrineRex.Localization
 
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			// Only the language, with null and empty alike, since == lets an empty region match any.
+			return string.IsNullOrEmpty(language) ? 0 : language.GetHashCode();
 		}
 
 		/// <summary>

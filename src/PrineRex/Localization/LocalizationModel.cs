@@ -46,9 +46,9 @@ namespace PrineRex.Localization
 
 			var text = languageData.GetString(key);
 
-			// Checks the requested language rather than the data that was found. Arabic with any
-			// region is flipped, but an English fallback is not.
-			if (CurrentLanguage == Language.AR)
+			// Checks the data that was found, so Arabic with any region is flipped, but an English
+			// fallback is not.
+			if (languageData.language == Language.AR)
 				return ParseForArabic(text);
 
 			return text;

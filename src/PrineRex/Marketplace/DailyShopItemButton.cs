@@ -22,6 +22,8 @@ namespace PrineRex.Marketplace
         [SerializeField]
         private Color disabledColor = Color.black;
 
+        private Color? baseBackgroundColor;
+
         public void SetTime(float timeRemaining)
         {
             timeCounter.text = RemainingTimeParser.Parse(timeRemaining);
@@ -46,12 +48,14 @@ namespace PrineRex.Marketplace
                     CanvasGroup.interactable = value;
                 }
 
-                // The background is only ever set to the disabled colour, never back, so enabling
-                // again leaves it tinted.
-                if (!value)
+                // The background's starting colour is kept on first use and restored when enabled
+                // again.
+                if (baseBackgroundColor == null)
                 {
-                    background.color = disabledColor;
+                    baseBackgroundColor = background.color;
                 }
+
+                background.color = value ? baseBackgroundColor.Value : disabledColor;
             }
         }
 

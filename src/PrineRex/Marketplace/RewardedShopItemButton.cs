@@ -36,6 +36,8 @@ namespace PrineRex.Marketplace
         /// </summary>
         private Color baseIconColor = Color.black;
 
+        private Color? baseBackgroundColor;
+
         public void SetData(int amount)
         {
             currencyAmount.text = "x" + amount;
@@ -63,10 +65,12 @@ namespace PrineRex.Marketplace
                     CanvasGroup.interactable = value;
                 }
 
-                if (!value)
+                if (baseBackgroundColor == null)
                 {
-                    background.color = disabledColor;
+                    baseBackgroundColor = background.color;
                 }
+
+                background.color = value ? baseBackgroundColor.Value : disabledColor;
 
                 // Captures the icon's starting colour on first use so it can be restored when
                 // re-enabled.
@@ -75,8 +79,7 @@ namespace PrineRex.Marketplace
                     baseIconColor = buttonIcon.color;
                 }
 
-                // The icon follows the state both ways, unlike the background, which only takes
-                // the disabled colour.
+                // The icon follows the state both ways, as the background does.
                 buttonIcon.color = value ? baseIconColor : disabledColor;
             }
         }

@@ -95,10 +95,9 @@ namespace PrineRex.Marketplace
             Debug.Log("奖励视频坐标=x=" + view.transform.localPosition.x);
             Debug.Log("奖励视频坐标=y=" + view.transform.localPosition.y);
             Debug.Log("奖励视频坐标=z=" + view.transform.localPosition.z);
-            // Shown only when the activity reports video ads ready and any cooldown is over;
-            // checked once at start only.
-            view.gameObject.SetActive(new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity").Call<bool>("hasVideoAds")
-                            && (!view.isTimeLimited || economyModel.RewardedTimeRemaining <= 0));
+            // Shown only when the activity reports video ads ready; checked once at start only. A
+            // running cooldown shows as the countdown that Update keeps current.
+            view.gameObject.SetActive(new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity").Call<bool>("hasVideoAds"));
         }
 
         /// <summary>

@@ -24,6 +24,7 @@ namespace PrineRex.Tab
 		public bool gameplay;
 
 		private int currency;
+		private Tweener currencyTween;
 
 		/// <summary>
 		/// Every write goes through this setter so the label always matches the number being
@@ -59,8 +60,10 @@ namespace PrineRex.Tab
 				audioPlayerModel.PlaySfx(audioClipsConfig.currencyGainBig);
 			}
 
-			// With a duration of 0, the label jumps to the target after the delay.
-			DOTween.To(() => Currency, x => Currency = x, currency, animate ? animationLength : 0)
+			// With a duration of 0, the label jumps to the target after the delay. An earlier count
+			// still running is stopped, so the label ends on the latest target.
+			currencyTween?.Kill();
+			currencyTween = DOTween.To(() => Currency, x => Currency = x, currency, animate ? animationLength : 0)
 				.SetDelay(delay);
 
 			if (!animate)

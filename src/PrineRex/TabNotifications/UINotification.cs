@@ -14,9 +14,10 @@ namespace PrineRex.TabNotifications
     {
         [SerializeField] private bool persistent = false;
         /// <summary>
-        /// Persistent badges hide with no delay; the rest wait one second after being seen.
+        /// Persistent badges, and a badge not yet made active (the collapse in Awake), hide with no
+        /// delay; the rest wait one second after being seen.
         /// </summary>
-        protected override float HideDelay => persistent ? 0f : 1f;
+        protected override float HideDelay => persistent || !isActive ? 0f : 1f;
         private bool isActive = false;
         private bool isVisible = false;
         private Canvas ParentCanvas

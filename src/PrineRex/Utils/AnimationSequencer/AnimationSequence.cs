@@ -11,7 +11,8 @@ namespace PrineRex.Utils.AnimationSequencer
         public readonly MonoBehaviour target;
         public readonly bool parallel;
         /// <summary>
-        /// Set by the sequencer when the run ends; parallel parents poll it.
+        /// Set by the sequencer when the run ends, and cleared when a parallel parent starts it;
+        /// parallel parents poll it.
         /// </summary>
         public bool completed = false;
         public AnimationSequence(MonoBehaviour target = null, bool parallel = false)

@@ -66,6 +66,7 @@ namespace PrineRex.Utils.AnimationSequencer
                         var subSequence = anim as AnimationSequence;
                         if (subSequence != null)
                         {
+                            subSequence.completed = false;
                             StartCoroutine(RunSequenceCor(subSequence));
                             coroutines.Add(subSequence);
                         }

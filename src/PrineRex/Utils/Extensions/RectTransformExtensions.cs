@@ -9,12 +9,12 @@ namespace PrineRex.Utils.Extensions
         /// </summary>
         public static Canvas GetParentCanvas(this RectTransform rt)
         {
-            RectTransform rtOrigin = rt;
+            Transform rtOrigin = rt;
             Canvas c = rt.GetComponent<Canvas>();
 
             int safeGuard = 0;
             const int MAX_COUNT = 50;
-            while (c == null || safeGuard > MAX_COUNT)
+            while (c == null && safeGuard < MAX_COUNT)
             {
                 c = rt.GetComponentInParent<Canvas>();
                 if (c == null)
@@ -23,7 +23,7 @@ namespace PrineRex.Utils.Extensions
                     {
                         return null;
                     }
-                    rtOrigin = rtOrigin.parent.GetComponent<RectTransform>();
+                    rtOrigin = rtOrigin.parent;
                     safeGuard ++;
                 }
             }
