@@ -112,6 +112,9 @@ public class GameplayTests
         Boot("Gameplay");
         var shown = TestBoot.Run("wait 1", "show Level");
         Assert.Contains("Tile 0", shown);
+        // A scramble of 0 turns on every tile leaves the level solved and unhinted; one tap unsolves it.
+        if (!UnityEngine.Object.FindObjectsOfType<TileView>().Any(t => t.IsHintShown))
+            TestBoot.Run("click Level/Tile 0", "wait 0.5");
         TestBoot.TurnHintedTiles();
         Assert.Contains("[audio] play Win", TestBoot.Output.ToString());
     }
