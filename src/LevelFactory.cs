@@ -6,8 +6,7 @@ public static class LevelFactory
 {
     public static LevelModel CreateLevelModel(Point2D size)
     {
-        var levelModel = new LevelModel(size);
-        return levelModel;
+        return new LevelModel(size);
     }
 
     public static LevelModel CreateLevelModel(SerializedLevelModel serializedLevelModel)

@@ -157,9 +157,7 @@ public class LevelGenerator
                 continue;
             }
 
-            TileType type = TileType.Source;
-
-            TileModel model = TileFactory.CreateTileModel(type, tileID++, startingCandidate, 0, null, false, levelModel);
+            TileModel model = TileFactory.CreateTileModel(TileType.Source, tileID++, startingCandidate, 0, null, false, levelModel);
 
             // The tile is only marked and added after directions are found, so a rejected source
             // leaves no trace except a used tile ID.
