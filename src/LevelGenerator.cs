@@ -139,7 +139,7 @@ public class LevelGenerator
             }
 
             List<Point2D> adjacentPositions = levelModel.GetAdjacentPositions(startingCandidate);
-            bool isSneaky = false;
+            bool hasEmptyNeighbour = false;
 
             // A source with no empty neighbour could never emit a path, so that attempt is skipped
             // and the source count simply comes out lower.
@@ -147,12 +147,12 @@ public class LevelGenerator
             {
                 if (levelModel.GetTile(pos) == null)
                 {
-                    isSneaky = true;
+                    hasEmptyNeighbour = true;
                     break;
                 }
             }
 
-            if (!isSneaky)
+            if (!hasEmptyNeighbour)
             {
                 continue;
             }
@@ -496,9 +496,9 @@ public class LevelGenerator
 
     private bool FindPotentialTargets(List<Point2D> path, Point2D direction, bool finishable)
     {
-        foreach (var key in potentialTargetsDictionary)
+        foreach (var tuple in potentialTargetsDictionary)
         {
-            key.Value.Clear();
+            tuple.Value.Clear();
         }
 
         foreach (var pos in path)
@@ -840,23 +840,23 @@ public class LevelGenerator
         }
 
         List<Point2D> fullyIsolatedPositions = new List<Point2D>();
-        List<Point2D> nonFullyIsolatedPositions;
+        List<Point2D> adjacentPositions;
 
         foreach (var position in emptyPositions)
         {
-            nonFullyIsolatedPositions = levelModel.GetAdjacentPositions(position);
+            adjacentPositions = levelModel.GetAdjacentPositions(position);
 
             bool fullyIsolated = false;
 
             // Cells on the border have fewer than four neighbours and so never count as fully
             // isolated.
-            if (nonFullyIsolatedPositions.Count == System.Enum.GetNames(typeof(DirectionTetra)).Length)
+            if (adjacentPositions.Count == System.Enum.GetNames(typeof(DirectionTetra)).Length)
             {
                 fullyIsolated = true;
 
-                foreach (var nonFullyIsolatedPosition in nonFullyIsolatedPositions)
+                foreach (var adjacentPosition in adjacentPositions)
                 {
-                    if (levelModel.GetTile(nonFullyIsolatedPosition) != null)
+                    if (levelModel.GetTile(adjacentPosition) != null)
                     {
                         fullyIsolated = false;
                         break;
