@@ -23,21 +23,21 @@ public class LevelViewFactory : Singleton<LevelViewFactory> {
         var cappedScaleValue = Instance.scaleCap;
 
             var ortho = Instance.gameplayCamera.orthographicSize * 2;
-            var camHalfWidth = Instance.gameplayCamera.aspect * ortho;
+            var camWidth = Instance.gameplayCamera.aspect * ortho;
 
             // Safe area size as a fraction of the camera's pixel size, in the range 0 to 1 when
             // the safe area lies inside the screen.
             float scaleHeightToSafeArea = TApi.SafeArea.height / cameraPixelHeight;
             float scaleWidthToSafeArea = TApi.SafeArea.width / cameraPixelWidth;
-            var scaleRealFieldToCell = realFieldSize.first.y / ortho;
-            var scaleRealFieldToCell2 = realFieldSize.first.x / camHalfWidth;
+            var scaleRealFieldToCameraHeight = realFieldSize.first.y / ortho;
+            var scaleRealFieldToCameraWidth = realFieldSize.first.x / camWidth;
 
             // If either axis overflows at scaleCap, the scale comes from the tighter axis, and the
             // result still cannot exceed scaleCap.
-            if (scaleRealFieldToCell * cappedScaleValue > scaleHeightToSafeArea || scaleRealFieldToCell2 * cappedScaleValue > scaleWidthToSafeArea) {
-                var scaleHeight = scaleWidthToSafeArea / scaleRealFieldToCell2;
-                var scaleWidth = scaleHeightToSafeArea / scaleRealFieldToCell;
-                cappedScaleValue = Mathf.Min(scaleHeight, scaleWidth, cappedScaleValue);
+            if (scaleRealFieldToCameraHeight * cappedScaleValue > scaleHeightToSafeArea || scaleRealFieldToCameraWidth * cappedScaleValue > scaleWidthToSafeArea) {
+                var scaleToFitWidth = scaleWidthToSafeArea / scaleRealFieldToCameraWidth;
+                var scaleToFitHeight = scaleHeightToSafeArea / scaleRealFieldToCameraHeight;
+                cappedScaleValue = Mathf.Min(scaleToFitWidth, scaleToFitHeight, cappedScaleValue);
             }
 
         // The board is centred on the safe area rather than the full screen, so notches and insets
