@@ -96,9 +96,9 @@ public class LevelEditorGraphicsProvider : Singleton<LevelEditorGraphicsProvider
         tile.linkSpriteRenderer.sprite = tileGraphicsData.linkSprite;
 
         // The alpha goes back to full, since an earlier Empty state may have set it to 0.2.
-        Color col2 = tile.mainSpriteRenderer.color;
-        col2.a = 1f;
-        tile.mainSpriteRenderer.color = col2;
+        Color color = tile.mainSpriteRenderer.color;
+        color.a = 1f;
+        tile.mainSpriteRenderer.color = color;
     }
 
     /// <summary>

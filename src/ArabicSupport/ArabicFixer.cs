@@ -32,14 +32,14 @@ namespace ArabicSupport
           string fixedString = string.Empty;
           string arabic = string.Empty;
           
-          foreach (var str1 in parts)
+          foreach (var word in parts)
           {
-            if (str1.Length > 0 && Char.IsLower(str1.ToLower()[str1.Length / 2]))
+            if (word.Length > 0 && Char.IsLower(word.ToLower()[word.Length / 2]))
             {
-              fixedString += Fix(arabic) + str1 + ' ';
+              fixedString += Fix(arabic) + word + ' ';
               arabic = string.Empty;
             }
-            else arabic += str1 + ' ';
+            else arabic += word + ' ';
           }
           
          
