@@ -74,10 +74,10 @@ namespace PrineRex.Analytics
 		/// </summary>
 		private void InitializeGameAnalytics()
 		{
-			GameObject golObject = new GameObject("GameAnalytics");
-			golObject.AddComponent<GA_SpecialEvents>();
-			golObject.AddComponent<GameAnalyticsSDK.GameAnalytics>();
-			golObject.AddComponent<DontDestroyOnLoad>();
+			GameObject gameAnalyticsObject = new GameObject("GameAnalytics");
+			gameAnalyticsObject.AddComponent<GA_SpecialEvents>();
+			gameAnalyticsObject.AddComponent<GameAnalyticsSDK.GameAnalytics>();
+			gameAnalyticsObject.AddComponent<DontDestroyOnLoad>();
 
 			GameAnalyticsSDK.GameAnalytics.Initialize();
 		}
