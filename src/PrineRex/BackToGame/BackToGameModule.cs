@@ -1,4 +1,3 @@
-using strange.framework.api;
 using PrineRex.Strange;
 
 namespace PrineRex.BackToGame
@@ -24,7 +23,7 @@ namespace PrineRex.BackToGame
         /// </summary>
         public override void Initialize()
         {
-            ((IInstanceProvider) injectionBinder).GetInstance<BackToGameModel>().Init();
+            injectionBinder.GetInstance<BackToGameModel>().Init();
         }
     }
 }
