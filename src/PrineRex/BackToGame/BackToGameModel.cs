@@ -45,7 +45,7 @@ namespace PrineRex.BackToGame
             // Any tab change hides the prompt and cancels a pending show.
             Reset();
             // Triggers only when leaving gameplay for another tab, not between other tabs.
-            if (currentTab == TabType.Gameplay && tabType != TabType.Gameplay && (int) viewCounter < NUM_VIEWS)
+            if (currentTab == TabType.Gameplay && tabType != TabType.Gameplay && viewCounter < NUM_VIEWS)
             {
                 showCor = CoroutineManager.StartCoroutine(ShowAfter(DELAY));
             }
