@@ -39,7 +39,7 @@ namespace PrineRex.Audio
         /// </summary>
         public void Refresh(bool sfxEnabled, bool musicEnabled)
         {
-            if (sfxEnabled && musicEnabled != false)
+            if (sfxEnabled && musicEnabled)
             {
                 both.TransitionTo(transitionDuration);
             }
