@@ -18,11 +18,11 @@ namespace PrineRex.LevelPackEconomy
         /// </summary>
         public override void Execute()
         {
-            var innerLevelID = gameplayModel.currentLevel.first;
-            var reward =levelPackEconomyConfig.GetData(innerLevelID).reward;
+            var packID = gameplayModel.currentLevel.first;
+            var reward =levelPackEconomyConfig.GetData(packID).reward;
             // Currency is added before the claim is recorded.
             economyModel.AddCurrency(reward);
-            levelPacksModel.SetRewardClaimed(innerLevelID);
+            levelPacksModel.SetRewardClaimed(packID);
         }
     }
 }
