@@ -37,8 +37,8 @@ namespace PrineRex.LevelPackEconomy
 			var stars = gameplayModel.winData.stars;
 			// The returned count is multiplied by starRewardAmount, e.g. 2 × 10 gives 10 currency
 			// per unit, 20 in total.
-			var uClaimed = levelPacksModel.SetLevelRewardClaimed(packID, levelID, stars);
-			var reward = uClaimed * levelPackEconomyConfig.starRewardAmount;
+			var newlyClaimedStars = levelPacksModel.SetLevelRewardClaimed(packID, levelID, stars);
+			var reward = newlyClaimedStars * levelPackEconomyConfig.starRewardAmount;
 
 			// Currency is added one second after the claim is recorded.
 			yield return new WaitForSeconds(1f);
