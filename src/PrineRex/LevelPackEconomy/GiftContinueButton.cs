@@ -13,13 +13,13 @@ namespace PrineRex.LevelPackEconomy
 		{
 			base.Start();
 
-			Transform[] cblist = this.transform.GetComponentsInChildren<Transform>();
-			for (int i = 0; i < cblist.Length; i++)
+			Transform[] children = this.transform.GetComponentsInChildren<Transform>();
+			for (int i = 0; i < children.Length; i++)
 			{
-				Debug.Log("等级奖励窗口继续按钮="+cblist[i].name+"=i="+i);
-				if (cblist[i].name == "Text")
+				Debug.Log("等级奖励窗口继续按钮="+children[i].name+"=i="+i);
+				if (children[i].name == "Text")
 				{
-					cblist[i].GetComponent<Text>().text = "继续";
+					children[i].GetComponent<Text>().text = "继续";
 				}
 			}
 		}
