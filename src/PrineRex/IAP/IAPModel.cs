@@ -54,15 +54,15 @@ namespace PrineRex.IAP
 		/// </summary>
 		public string GetPriceString(string productID)
 		{
-			var a = iapService.GetPriceString(productID);
-			if (string.IsNullOrEmpty(a))
+			var priceString = iapService.GetPriceString(productID);
+			if (string.IsNullOrEmpty(priceString))
 			{
 
 				var pd = config.GetProduct(productID);
 				if (pd != null)
 					return pd.defaultPriceString;
 			}
-			return a;
+			return priceString;
 		}
 
 		/// <summary>
