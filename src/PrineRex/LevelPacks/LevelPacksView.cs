@@ -14,12 +14,11 @@ namespace PrineRex.LevelPacks {
 
         public void SetButtons(IEnumerable<LevelPackButton> buttons) {
             foreach (var button in buttons) {
-                var buttonView = button as Component;
-                buttonView.transform.SetParent(container);
-                buttonView.transform.localScale = Vector3.one;
+                button.transform.SetParent(container);
+                button.transform.localScale = Vector3.one;
                 // Index 0 puts each button first, so the last button in the sequence ends up at
                 // the top.
-                buttonView.transform.SetSiblingIndex(0);
+                button.transform.SetSiblingIndex(0);
             }
             GetComponent<ScrollRect>().enabled = true;
         }
