@@ -76,23 +76,23 @@ namespace PrineRex.Skins
             base.Start();
 
 
-            Transform[] b2 = (this.transform).GetComponentsInChildren<Transform>();
-            for (int i2 = 0; i2 < b2.Length; i2++)
+            Transform[] transformList = (this.transform).GetComponentsInChildren<Transform>();
+            for (int i = 0; i < transformList.Length; i++)
             {
-                Debug.Log("皮肤商店窗口=" + b2[i2].name + "=i=" + i2);
+                Debug.Log("皮肤商店窗口=" + transformList[i].name + "=i=" + i);
 
 
-                if (b2[i2].name == "Title")
+                if (transformList[i].name == "Title")
                 {
-                    Debug.Log(b2[i2].GetComponent<Text>().text);
+                    Debug.Log(transformList[i].GetComponent<Text>().text);
                 }
-                if (b2[i2].name == "Text")
+                if (transformList[i].name == "Text")
                 {
-                    Debug.Log(b2[i2].GetComponent<Text>().text);
+                    Debug.Log(transformList[i].GetComponent<Text>().text);
                 }
-                if (b2[i2].name == "text")
+                if (transformList[i].name == "text")
                 {
-                    Debug.Log(b2[i2].GetComponent<Text>().text);
+                    Debug.Log(transformList[i].GetComponent<Text>().text);
                 }
 
             }
@@ -100,22 +100,22 @@ namespace PrineRex.Skins
 
             // This relies on the child order from GetComponentsInChildren: index 4 is the fifth
             // transform in depth-first order, including this one.
-            Transform[] b = (b2[4].transform).GetComponentsInChildren<Transform>();
-            for (int i = 0; i < b.Length; i++)
+            Transform[] innerTransformList = (transformList[4].transform).GetComponentsInChildren<Transform>();
+            for (int i = 0; i < innerTransformList.Length; i++)
             {
-                Debug.Log("皮肤商店子对象=" + b[i].name + "=i=" + i);
+                Debug.Log("皮肤商店子对象=" + innerTransformList[i].name + "=i=" + i);
 
-                if (b[i].name == "Title")
+                if (innerTransformList[i].name == "Title")
                 {
-                    Debug.Log(b[i].GetComponent<Text>().text);
+                    Debug.Log(innerTransformList[i].GetComponent<Text>().text);
                 }
-                if (b[i].name == "Text")
+                if (innerTransformList[i].name == "Text")
                 {
-                    Debug.Log(b[i].GetComponent<Text>().text);
+                    Debug.Log(innerTransformList[i].GetComponent<Text>().text);
                 }
-                if (b[i].name == "text")
+                if (innerTransformList[i].name == "text")
                 {
-                    Debug.Log(b[i].GetComponent<Text>().text);
+                    Debug.Log(innerTransformList[i].GetComponent<Text>().text);
                 }
 
             }
