@@ -28,9 +28,8 @@ namespace PrineRex.Skins
         {
             foreach (var component in itemButtons)
             {
-                Component comp = component;
-                comp.transform.SetParent(container);
-                comp.transform.localScale = Vector3.one;
+                component.transform.SetParent(container);
+                component.transform.localScale = Vector3.one;
             }
         }
 

@@ -29,11 +29,10 @@ namespace PrineRex.Skins
         {
             foreach (SkinsCategoryView view in views)
             {
-                Component component = view;
-                component.transform.SetParent(container);
+                view.transform.SetParent(container);
                 // Reparenting can carry over a scale from the old parent, so the scale is reset to
                 // one to keep the layout right.
-                component.transform.localScale = Vector3.one;
+                view.transform.localScale = Vector3.one;
             }
             // With a zero delay, Invoke runs on a later frame, after the layout has placed the new
             // children. Snapping to the bottom in this frame would use stale content bounds.
