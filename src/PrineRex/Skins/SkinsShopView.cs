@@ -75,7 +75,7 @@ namespace PrineRex.Skins
             base.Start();
 
 
-            Transform[] transformList = (this.transform).GetComponentsInChildren<Transform>();
+            Transform[] transformList = this.transform.GetComponentsInChildren<Transform>();
             for (int i = 0; i < transformList.Length; i++)
             {
                 Debug.Log("皮肤商店窗口=" + transformList[i].name + "=i=" + i);
@@ -99,7 +99,7 @@ namespace PrineRex.Skins
 
             // This relies on the child order from GetComponentsInChildren: index 4 is the fifth
             // transform in depth-first order, including this one.
-            Transform[] innerTransformList = (transformList[4].transform).GetComponentsInChildren<Transform>();
+            Transform[] innerTransformList = transformList[4].GetComponentsInChildren<Transform>();
             for (int i = 0; i < innerTransformList.Length; i++)
             {
                 Debug.Log("皮肤商店子对象=" + innerTransformList[i].name + "=i=" + i);
