@@ -50,58 +50,58 @@ namespace PrineRex.Spin
             StartCoroutine(SpinCor());
             base.Start();
 
-            Transform[] b = ((this.transform).GetComponentsInChildren<Transform>());
-            for (int i = 0; i < b.Length; i++)
+            Transform[] windowTransforms = ((this.transform).GetComponentsInChildren<Transform>());
+            for (int i = 0; i < windowTransforms.Length; i++)
             {
-                Debug.Log("转盘窗口=" + b[i].name + "=i=" + i);
+                Debug.Log("转盘窗口=" + windowTransforms[i].name + "=i=" + i);
 
-                if (b[i].name == "FacebookBtn" || b[i].name == "TwitterBtn")
+                if (windowTransforms[i].name == "FacebookBtn" || windowTransforms[i].name == "TwitterBtn")
                 {
-                    b[i].gameObject.SetActive(false);
+                    windowTransforms[i].gameObject.SetActive(false);
                 }
-                if (b[i].name == "NoAdsButton")
+                if (windowTransforms[i].name == "NoAdsButton")
                 {
-                    b[i].gameObject.SetActive(false);
+                    windowTransforms[i].gameObject.SetActive(false);
                 }
 
             }
 
             // Relies on the transform at index 5 having a Text component. A change to the
             // hierarchy can throw here.
-            b[5].GetComponent<Text>().text = "转盘";
+            windowTransforms[5].GetComponent<Text>().text = "转盘";
 
     
 
-            Transform[] b1 = ((continueButton.transform).GetComponentsInChildren<Transform>());
-            for (int i = 0; i < b1.Length; i++)
+            Transform[] continueTransforms = ((continueButton.transform).GetComponentsInChildren<Transform>());
+            for (int i = 0; i < continueTransforms.Length; i++)
             {
-                Debug.Log("转盘窗口继续按钮=" + b1[i].name + "=i=" + i);
+                Debug.Log("转盘窗口继续按钮=" + continueTransforms[i].name + "=i=" + i);
 
-                if (b1[i].name == "FacebookBtn" || b1[i].name == "TwitterBtn")
+                if (continueTransforms[i].name == "FacebookBtn" || continueTransforms[i].name == "TwitterBtn")
                 {
-                    b1[i].gameObject.SetActive(false);
+                    continueTransforms[i].gameObject.SetActive(false);
                 }
-                if (b1[i].name == "Text")
+                if (continueTransforms[i].name == "Text")
                 {
-                    b1[i].GetComponent<Text>().text = "继续";
+                    continueTransforms[i].GetComponent<Text>().text = "继续";
                 }
             }
 
 
 
 
-            Transform[] b2 = ((doubleButton.transform).GetComponentsInChildren<Transform>());
-            for (int i = 0; i < b2.Length; i++)
+            Transform[] doubleTransforms = ((doubleButton.transform).GetComponentsInChildren<Transform>());
+            for (int i = 0; i < doubleTransforms.Length; i++)
             {
-                Debug.Log("转盘窗口双倍按钮=" + b2[i].name + "=i=" + i);
+                Debug.Log("转盘窗口双倍按钮=" + doubleTransforms[i].name + "=i=" + i);
 
-                if (b2[i].name == "FacebookBtn" || b2[i].name == "TwitterBtn")
+                if (doubleTransforms[i].name == "FacebookBtn" || doubleTransforms[i].name == "TwitterBtn")
                 {
-                    b2[i].gameObject.SetActive(false);
+                    doubleTransforms[i].gameObject.SetActive(false);
                 }
-                if (b2[i].name == "Text")
+                if (doubleTransforms[i].name == "Text")
                 {
-                    b2[i].GetComponent<Text>().text = "双倍奖励";
+                    doubleTransforms[i].GetComponent<Text>().text = "双倍奖励";
                 }
             }
         }
