@@ -50,7 +50,7 @@ namespace PrineRex.Spin
             StartCoroutine(SpinCor());
             base.Start();
 
-            Transform[] windowTransforms = ((this.transform).GetComponentsInChildren<Transform>());
+            Transform[] windowTransforms = this.transform.GetComponentsInChildren<Transform>();
             for (int i = 0; i < windowTransforms.Length; i++)
             {
                 Debug.Log("转盘窗口=" + windowTransforms[i].name + "=i=" + i);
@@ -72,7 +72,7 @@ namespace PrineRex.Spin
 
     
 
-            Transform[] continueTransforms = ((continueButton.transform).GetComponentsInChildren<Transform>());
+            Transform[] continueTransforms = continueButton.transform.GetComponentsInChildren<Transform>();
             for (int i = 0; i < continueTransforms.Length; i++)
             {
                 Debug.Log("转盘窗口继续按钮=" + continueTransforms[i].name + "=i=" + i);
@@ -90,7 +90,7 @@ namespace PrineRex.Spin
 
 
 
-            Transform[] doubleTransforms = ((doubleButton.transform).GetComponentsInChildren<Transform>());
+            Transform[] doubleTransforms = doubleButton.transform.GetComponentsInChildren<Transform>();
             for (int i = 0; i < doubleTransforms.Length; i++)
             {
                 Debug.Log("转盘窗口双倍按钮=" + doubleTransforms[i].name + "=i=" + i);
