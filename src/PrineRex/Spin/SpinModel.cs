@@ -56,7 +56,7 @@ namespace PrineRex.Spin
             this.isDailySpin = isDailySpin;
             // The first ftueIndices.Count prizes are scripted. After that the draw is weighted by
             // prize weight.
-            if ((int)prizesCollected < spinConfig.ftueIndices.Count)
+            if (prizesCollected < spinConfig.ftueIndices.Count)
             {
                 lastPrizeIndex = spinConfig.ftueIndices[prizesCollected];
             }
@@ -141,7 +141,7 @@ namespace PrineRex.Spin
             get
             {
                 // The first numFreeLevelSpins level spins need no ad.
-                return (int) numLevelSpins < spinConfig.numFreeLevelSpins;
+                return numLevelSpins < spinConfig.numFreeLevelSpins;
             }
         }
 
