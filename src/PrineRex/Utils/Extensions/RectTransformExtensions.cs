@@ -37,9 +37,8 @@ namespace PrineRex.Utils.Extensions
         {
             Vector3[] corners = new Vector3[4];
             rt.GetWorldCorners(corners);
-            var ScreenRect = new Rect(corners[0].x, corners[0].y, corners[2].x - corners[0].x,
+            return new Rect(corners[0].x, corners[0].y, corners[2].x - corners[0].x,
                 corners[2].y - corners[0].y);
-            return ScreenRect;
         }
     }
 }
