@@ -35,13 +35,13 @@ namespace PrineRex.Utils.Extensions
                 return null;
             }
 
-            var clonedList = new Dictionary<T, U>();
+            var clonedDictionary = new Dictionary<T, U>();
             foreach (var item in dictionaryToClone)
             {
-                clonedList.Add(item.Key, item.Value.DeepClone());
+                clonedDictionary.Add(item.Key, item.Value.DeepClone());
             }
 
-            return clonedList;
+            return clonedDictionary;
         }
     }
 }
