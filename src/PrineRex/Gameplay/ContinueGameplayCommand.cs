@@ -48,7 +48,7 @@ namespace PrineRex.Gameplay
                 }
                 else if (wasAnimating)
                 {
-                    CoroutineManager.StartCoroutine(AnimateLevelPackReward2());
+                    CoroutineManager.StartCoroutine(FinishLevelPackReward());
                     return;
                 }
             }
@@ -71,7 +71,7 @@ namespace PrineRex.Gameplay
             Release();
         }
 
-        private IEnumerator AnimateLevelPackReward2()
+        private IEnumerator FinishLevelPackReward()
         {
             TapInput.Enabled = false;
             yield return new WaitForSeconds(0.7f);
