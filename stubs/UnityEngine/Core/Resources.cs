@@ -72,9 +72,12 @@ namespace UnityEngine
             return null;
         }
 
+        static JsonDocument ParseFile(string file) =>
+            JsonDocument.Parse(File.ReadAllText(file), new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip, AllowTrailingCommas = true });
+
         static Object Read(string path, string file)
         {
-            using var doc = JsonDocument.Parse(File.ReadAllText(file), new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip, AllowTrailingCommas = true });
+            using var doc = ParseFile(file);
             var e = doc.RootElement;
             string typeName = e.TryGetProperty("$type", out var tn) ? tn.GetString() : null;
             if (typeName == null) throw new FormatException($"{file}: no \"$type\"");
@@ -105,7 +108,7 @@ namespace UnityEngine
         // Whether a file's asset (or, for a prefab, a component on its root) can be of the wanted type, without loading it.
         static bool Declares(string file, Type want)
         {
-            using var doc = JsonDocument.Parse(File.ReadAllText(file), new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip, AllowTrailingCommas = true });
+            using var doc = ParseFile(file);
             var e = doc.RootElement;
             if (!e.TryGetProperty("$type", out var tn)) return false;
             if (tn.GetString() != "GameObject") return want.IsAssignableFrom(FindType(tn.GetString()));
@@ -119,7 +122,7 @@ namespace UnityEngine
         {
             string file = FileOf(path);
             if (!File.Exists(file)) return null;
-            using var doc = JsonDocument.Parse(File.ReadAllText(file), new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip, AllowTrailingCommas = true });
+            using var doc = ParseFile(file);
             return BuildPrefab(doc.RootElement, path, false);
         }
 
